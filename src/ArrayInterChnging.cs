@@ -125,9 +125,9 @@ public class ArrayInterChnging : MonoBehaviour
     public static bool LoadData()
     {
 		
-		// Only a finished tutorial counts as a saved game; otherwise everything is reset to
-		// defaults and saved.
-		if (PlayerPrefs.GetInt("isTutorialPlayed") == 1)
+		// A game saved by DefaultGamePLay is loaded; otherwise everything is reset to defaults and
+		// saved.
+		if (PlayerPrefs.GetInt("isGamePlayed") == 1)
 		{
 			isGamePlayed = true;
 			Debug.Log("true");

@@ -21,8 +21,8 @@ public class InAppDialogue : MonoBehaviour
 		static AudioSource _audio;
 
 		/// <summary>
-		/// False shows the shortfall message and true shows the coin-pack list. Every close button
-		/// and every buy button sets it back to false.
+		/// False shows the shortfall message and true shows the coin-pack list. The shortfall
+		/// button opens the list; its close button and every buy button set it back to false.
 		/// </summary>
 		bool purchaseItem;
 		public Texture2D coin;
@@ -83,9 +83,8 @@ public class InAppDialogue : MonoBehaviour
 						if (GUI.Button (new Rect (AppController.getMWidth (685), AppController.getMHeight (600), AppController.getMWidth (newSkin.customStyles [1].normal.background.width + 10), AppController.getMHeight (newSkin.customStyles [1].normal.background.height + 10)), string.Empty, newSkin.customStyles [1])) {
 								
 								Utility.SoundPollInitCall();
-								// Clearing the flag hides the dialog from the next OnGUI event on.
-								AppController.showPurchaseDialogue = false;
-								purchaseItem = false;
+								// Opens the coin-pack list from the next OnGUI event on.
+								purchaseItem = true;
 				
 						}		
 						GUI.EndGroup ();

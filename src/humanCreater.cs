@@ -27,7 +27,7 @@ public class humanCreater : MonoBehaviour {
 		areaBuyCount = ArrayInterChnging.col-8;
 		if(areaBuyCount == 0)
 			DayTime = 1;
-		else if(areaBuyCount == 1)
+		else if(areaBuyCount == 1 || areaBuyCount == 2)
 			DayTime = 2;
 		else if(areaBuyCount == 3 || areaBuyCount == 4)
 			DayTime = 3;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds a single isDesign flag that is set in the Inspector.
+/// The per-scene marker: its Inspector isDesign flag says whether the scene lays out the shop, and
+/// its Awake draws the shop.
 /// </summary>
 public class isDesighnScene : MonoBehaviour
 {
@@ -10,6 +11,8 @@ public class isDesighnScene : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
+        AppController.isDesign = isDesign;
+        ArrayInterChnging.DrawGamePlay();
     }
 
     // Update is called once per frame

@@ -42,6 +42,7 @@ public class soundHandLer : MonoBehaviour
 			{
 				soundHandLer.source.loop = false;
 			}
+			soundHandLer.source.clip = soundHandLer._sound[index];
 			soundHandLer.source.GetComponent<AudioSource>().Play();
 		}
 	}

@@ -1,0 +1,97 @@
+// Builds test scenes through the engine stand-in, as the scene files would hold them, and feeds taps.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Scene
+{
+    /// <summary>A fresh device: empty scene, no prefs, default game state, a camera and the sound handler.</summary>
+    public static void New()
+    {
+        Host.NewScene();
+        PlayerPrefs.DeleteAll();
+        AppController.isMusic = true;
+        AppController.isDialogue = AppController.showPurchaseDialogue = AppController.isTutorial = AppController.isMiniGame = AppController.isDesign = false;
+        AppController.Totalscoins = AppController.Totalhearts = AppController.toPlay = AppController.gamePlayed = AppController.isPurchased = 0;
+        UnlockedArray.ItemsList.Clear();
+        Random.InitState(1);
+        Host.MainCamera(new Vector3(0, 0, -10));
+        var sound = Object("soundHandLer");
+        sound.AddComponent<AudioSource>();
+        sound.AddComponent<soundHandLer>().sound = new[] { Clip(), Clip() };
+    }
+
+    public static AudioClip Clip(float seconds = 1) => AudioClip.Create("clip", (int)(seconds * 1000), 1, 1000, false);
+
+    public static GameObject Object(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        go.transform.localPosition = new Vector3(x, y, z);
+        return go;
+    }
+
+    /// <summary>A sprite renderer and a collider of that size in units.</summary>
+    public static GameObject Tappable(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, float size = 0.5f)
+    {
+        var go = Object(name, parent, x, y, z);
+        go.AddComponent<SpriteRenderer>();
+        go.AddComponent<PolygonCollider2D>().size = new Vector2(size, size);
+        go.AddComponent<AudioSource>();
+        go.AddComponent<Animator>();
+        return go;
+    }
+
+    public static GUISkin Skin(int styles, int width = 10, int height = 10) =>
+        new GUISkin { label = Style(width, height), customStyles = Enumerable.Range(0, styles).Select(i => Style(width, height)).ToArray() };
+
+    public static GUIStyle Style(int width, int height) => new GUIStyle { normal = new GUIStyleState { background = new Texture2D(width, height) } };
+
+    /// <summary>ArrayInterChnging with a prefab for each of its paths; items can move, tiles know their cell.</summary>
+    public static ArrayInterChnging Shop()
+    {
+        var shop = Object("ArrayInterChnging").AddComponent<ArrayInterChnging>();
+        shop.prefabs = Enumerable.Range(0, 8).Select(index =>
+        {
+            var prefab = Host.Prefab(Object("prefab " + index));
+            prefab.AddComponent<SpriteRenderer>();
+            prefab.AddComponent<AudioSource>();
+            if (index >= 6) prefab.AddComponent<TilesScript>();
+            else if (index != 3 && index != 4)
+            {
+                var hint = Object("hint", prefab);
+                hint.AddComponent<SpriteRenderer>();
+                prefab.AddComponent<ItemMovement>().hint = hint;
+            }
+            return prefab;
+        }).ToArray();
+        return shop;
+    }
+
+    public static Vector2 ScreenOf(GameObject go) => Camera.main.WorldToScreenPoint(go.transform.position);
+
+    public static void Tap(Vector2 screen)
+    {
+        Host.Step(0.02f, Host.Touch(TouchPhase.Began, screen));
+        Host.Step(0.02f, Host.Touch(TouchPhase.Ended, screen));
+    }
+
+    public static void Tap(GameObject go) => Tap(ScreenOf(go));
+
+    /// <summary>Touch down on from, move in steps to the world point, release there.</summary>
+    public static void Drag(GameObject from, Vector3 to, int steps = 5)
+    {
+        Vector2 start = ScreenOf(from), end = Camera.main.WorldToScreenPoint(to);
+        Host.Step(0.02f, Host.Touch(TouchPhase.Began, start));
+        for (int i = 1; i <= steps; i++)
+            Host.Step(0.02f, Host.Touch(TouchPhase.Moved, start + new Vector2((end.x - start.x) * i / steps, (end.y - start.y) * i / steps)));
+        Host.Step(0.02f, Host.Touch(TouchPhase.Ended, end));
+    }
+
+    public static void Run(float seconds, float deltaTime = 0.1f)
+    {
+        for (float t = 0; t < seconds; t += deltaTime) Host.Step(deltaTime);
+    }
+}
