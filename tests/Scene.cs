@@ -44,6 +44,9 @@ static class Scene
         return go;
     }
 
+    public static Sprite Sprite(int width = 2, int height = 2) =>
+        UnityEngine.Sprite.Create(new Texture2D(width, height), new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
+
     public static GUISkin Skin(int styles, int width = 10, int height = 10) =>
         new GUISkin { label = Style(width, height), customStyles = Enumerable.Range(0, styles).Select(i => Style(width, height)).ToArray() };
 
@@ -69,6 +72,39 @@ static class Scene
         }).ToArray();
         return shop;
     }
+
+    /// <summary>A saved 4 x 8 shop with its counter at (2,0) and these items.</summary>
+    public static void SavedShop(params (int row, int col, int id)[] items)
+    {
+        ArrayInterChnging.row = 4;
+        ArrayInterChnging.col = 8;
+        ArrayInterChnging.tiles = ArrayInterChnging.convertion_1D_To_2D(new int[32], 4, 8);
+        ArrayInterChnging.MyStore = ArrayInterChnging.convertion_1D_To_2D(Enumerable.Repeat(-1, 32).ToArray(), 4, 8);
+        ArrayInterChnging.MyStore[2][0] = 60;
+        foreach (var item in items) ArrayInterChnging.MyStore[item.row][item.col] = item.id;
+        ArrayInterChnging.SaveData();
+        PlayerPrefsX.SetBool("isGamePlayed", true);
+    }
+
+    /// <summary>The saved shop drawn by the scene marker; in design mode with the hidden btnSell.</summary>
+    public static void DrawnShop(bool design, params (int row, int col, int id)[] items)
+    {
+        SavedShop(items);
+        Shop();
+        Object("scene").AddComponent<isDesighnScene>().isDesign = design;
+        if (design)
+        {
+            var sell = Tappable("btnSell", null, 5, 3, -5);
+            sell.GetComponent<SpriteRenderer>().enabled = sell.GetComponent<Collider2D>().enabled = false;
+            var seller = sell.AddComponent<sellItem>();
+            seller.prices = new[] { 500, 300, 200, 0, 0, 100 };
+            seller.enabled = false;
+        }
+        Host.Step();
+    }
+
+    /// <summary>A tap at a point of the GUI, measured from the top of the screen.</summary>
+    public static void TapGui(float x, float y) => Tap(new Vector2(x, UnityEngine.Screen.height - y));
 
     public static Vector2 ScreenOf(GameObject go) => Camera.main.WorldToScreenPoint(go.transform.position);
 
