@@ -81,6 +81,7 @@ static class Scene
         ArrayInterChnging.tiles = ArrayInterChnging.convertion_1D_To_2D(new int[32], 4, 8);
         ArrayInterChnging.MyStore = ArrayInterChnging.convertion_1D_To_2D(Enumerable.Repeat(-1, 32).ToArray(), 4, 8);
         ArrayInterChnging.MyStore[2][0] = 60;
+        ArrayInterChnging.ShopKeeper = 0;
         foreach (var item in items) ArrayInterChnging.MyStore[item.row][item.col] = item.id;
         ArrayInterChnging.SaveData();
         PlayerPrefsX.SetBool("isGamePlayed", true);
@@ -91,6 +92,11 @@ static class Scene
     {
         SavedShop(items);
         Shop();
+        Draw(design);
+    }
+
+    public static void Draw(bool design)
+    {
         Object("scene").AddComponent<isDesighnScene>().isDesign = design;
         if (design)
         {
@@ -125,6 +131,18 @@ static class Scene
             Host.Step(0.02f, Host.Touch(TouchPhase.Moved, start + new Vector2((end.x - start.x) * i / steps, (end.y - start.y) * i / steps)));
         Host.Step(0.02f, Host.Touch(TouchPhase.Ended, end));
     }
+
+    /// <summary>Seeds Random with the first seed whose rolls come out as wanted.</summary>
+    public static void Seed(System.Func<bool> rolls)
+    {
+        for (int seed = 0; ; seed++)
+        {
+            Random.InitState(seed);
+            if (rolls()) { Random.InitState(seed); return; }
+        }
+    }
+
+    public static int Roll(int max) => Random.Range(0, max);
 
     public static void Run(float seconds, float deltaTime = 0.1f)
     {
