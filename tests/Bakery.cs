@@ -77,7 +77,7 @@ static class Bakery
     }
 
     /// <summary>A mini-game root as the oven opens it: done button on the root, a cancel button inside.</summary>
-    static GameObject MiniGame(int index)
+    public static GameObject MiniGame(int index)
     {
         var game = Host.Prefab(Scene.Object("miniGame" + index));
         game.AddComponent<AudioSource>();
@@ -95,6 +95,29 @@ static class Bakery
         Scene.Roll(24);
         Scene.Roll(24);
         return Scene.Roll(5) != 1 & Scene.Roll(5) != 1 & Scene.Roll(5) != 1 & Scene.Roll(5) != 1;
+    }
+
+    /// <summary>The rolls of baking up to the step whose mini-game opens.</summary>
+    public static bool MiniGameRolls(int step)
+    {
+        bool rolls = Scene.Roll(5) + Scene.Roll(24) + Scene.Roll(24) >= 0;
+        for (int i = 0; i < step; i++) rolls &= Scene.Roll(5) != 1;
+        return rolls & Scene.Roll(5) == 1;
+    }
+
+    /// <summary>Buys cake 0 and taps the oven through to the step whose mini-game opens; returns the game.</summary>
+    public static GameObject OpenMiniGame(int step)
+    {
+        Scene.Tap(cook.gameObject);
+        Host.Step();
+        TapCake(0);
+        for (int i = 0; i < step; i++)
+        {
+            Scene.Tap(cook.gameObject);
+            Host.AnimationEvent(cook.gameObject, "AnimStateEnd");
+        }
+        Scene.Tap(cook.gameObject);
+        return cook.transform.GetChild(1).gameObject;
     }
 
     public static void TapCake(int index) => Scene.TapGui(index * 100 + 50, 250);

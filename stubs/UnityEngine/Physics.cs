@@ -12,11 +12,12 @@ namespace UnityEngine
         public Vector2 size;
         public Vector2 offset;
 
-        /// <summary>A 2D collider has no depth: its bounds lie at z 0.</summary>
+        /// <summary>A 2D collider has no depth: its bounds lie at z 0. A disabled one has empty bounds.</summary>
         public Bounds bounds
         {
             get
             {
+                if (!enabled || !gameObject.activeInHierarchy) return new Bounds();
                 Vector3 s = transform.lossyScale, p = transform.position;
                 return new Bounds(new Vector3(p.x + offset.x * s.x, p.y + offset.y * s.y, 0), new Vector3(size.x * Math.Abs(s.x), size.y * Math.Abs(s.y), 0));
             }
