@@ -99,6 +99,9 @@ public class MixGameTests
 
 static class Copies
 {
+    public static System.Collections.Generic.IEnumerable<GameObject> Tree(this GameObject root) =>
+        new[] { root }.Concat(Enumerable.Range(0, root.transform.childCount).SelectMany(i => root.transform.GetChild(i).gameObject.Tree()));
+
     /// <summary>The copy, inside an opened game, of an object of its prefab (same path of child indexes).</summary>
     public static GameObject CopyOf(this GameObject copy, Component original) => copy.CopyOf(original.gameObject);
 
