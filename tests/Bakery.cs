@@ -13,9 +13,7 @@ static class Bakery
         Scene.SavedShop(items);
         var shop = Scene.Shop();
         Oven(shop.prefabs[0]);
-        var purchase = Scene.Object("InAppDialogue");
-        purchase.AddComponent<AudioSource>();
-        purchase.AddComponent<InAppDialogue>().newSkin = Scene.Skin(7);
+        Scene.PurchaseDialogue();
         Scene.Draw(false);
         cook = ArrayInterChnging.GOvans[0].transform.GetChild(1).GetChild(0).GetComponent<ListnerCakeCook>();
         list = cook.scroller.GetComponent<ItemButtonScrollerMine>();

@@ -16,6 +16,7 @@ static class Scene
         AppController.isDialogue = AppController.showPurchaseDialogue = AppController.isTutorial = AppController.isMiniGame = AppController.isDesign = false;
         AppController.Totalscoins = AppController.Totalhearts = AppController.toPlay = AppController.gamePlayed = AppController.isPurchased = 0;
         UnlockedArray.ItemsList.Clear();
+        itemGeneration._isItemGenerated = dialogForArea.areaDialog = EscapeScript.isRatus = false;
         Random.InitState(1);
         Host.MainCamera(new Vector3(0, 0, -10));
         var sound = Object("soundHandLer");
@@ -42,6 +43,20 @@ static class Scene
         go.AddComponent<AudioSource>();
         go.AddComponent<Animator>();
         return go;
+    }
+
+    /// <summary>The purchase dialogue, its shortfall box at (290, 60) and its coin-pack box at (240, 75).</summary>
+    public static InAppDialogue PurchaseDialogue()
+    {
+        var dialogue = Object("InAppDialogue");
+        dialogue.AddComponent<AudioSource>();
+        var skin = Skin(7, 100, 60);
+        skin.label = Style(400, 600);
+        skin.customStyles[1] = skin.customStyles[5] = Style(40, 40);
+        skin.customStyles[4] = Style(800, 700);
+        var purchase = dialogue.AddComponent<InAppDialogue>();
+        purchase.newSkin = skin;
+        return purchase;
     }
 
     public static Sprite Sprite(int width = 2, int height = 2) =>

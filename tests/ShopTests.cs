@@ -165,9 +165,7 @@ public class ExtendShopTests
     public void ExtendingBuysTheNextColumnWhileThereIsOne()
     {
         Scene.New();
-        var purchase = Scene.Object("InAppDialogue");
-        purchase.AddComponent<AudioSource>();
-        purchase.AddComponent<InAppDialogue>().newSkin = Scene.Skin(7);
+        Scene.PurchaseDialogue();
         Scene.DrawnShop(false);
         AppController.Totalscoins = 600;
         var yes = Dialog(1000);
