@@ -20,9 +20,11 @@ static class Program
         var go = Host.Prefab(new GameObject("prefab " + index));
         go.AddComponent<SpriteRenderer>();
         if (index == 0 || index == 1 || index == 2 || index == 5)
-            go.AddComponent<ItemMovement>().hint = Child("hint", go);
-        if (index == 0 || index == 1 || index == 2 || index == 5)
-            go.transform.GetChild(0).gameObject.AddComponent<SpriteRenderer>();
+        {
+            var hint = Child("hint", go);
+            hint.AddComponent<SpriteRenderer>();
+            go.AddComponent<ItemMovement>().hint = hint;
+        }
         if (index >= 6) go.AddComponent<TilesScript>();
         return go;
     }

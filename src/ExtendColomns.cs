@@ -28,7 +28,7 @@ public class ExtendColomns : MonoBehaviour {
 	}
 
 	void Update () {
-		if (AppController.showPurchaseDialogue || !Utility.isClicked_2D(GetComponent<Collider2D>()))
+		if (!Utility.isClicked_2D(GetComponent<Collider2D>()))
 		{
 			return;
 		}

@@ -7,9 +7,9 @@ using System.Linq;
 
 namespace OnePF
 {
-    public enum OptionsVerifyMode { VERIFY_EVERYTHING, VERIFY_SKUS, VERIFY_ONLY_KNOWN }
+    public enum OptionsVerifyMode { VERIFY_EVERYTHING }
 
-    public enum SearchStrategy { INSTALLER, BEST_FIT, INSTALLER_THEN_BEST_FIT }
+    public enum SearchStrategy { INSTALLER_THEN_BEST_FIT }
 
     public class Options
     {
