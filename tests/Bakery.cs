@@ -103,6 +103,16 @@ static class Bakery
         return rolls & Scene.Roll(5) == 1;
     }
 
+    /// <summary>The bakery with rolls that open the mini-game of that step, coins for a cake, and a fresh game root.</summary>
+    public static GameObject MiniGameScene(int step)
+    {
+        Scene.New();
+        Scene.Seed(() => MiniGameRolls(step));
+        Shop((0, 2, 0));
+        AppController.Totalscoins = 1000;
+        return MiniGame(step);
+    }
+
     /// <summary>Buys cake 0 and taps the oven through to the step whose mini-game opens; returns the game.</summary>
     public static GameObject OpenMiniGame(int step)
     {

@@ -7,11 +7,7 @@ public class MixGameTests
     [Fact]
     public void RecipeInTheBowlUnlocksTheBlenderThatFinishesTheStep()
     {
-        Scene.New();
-        Scene.Seed(() => Bakery.MiniGameRolls(0));
-        Bakery.Shop((0, 2, 0));
-        AppController.Totalscoins = 1000;
-        var game = Bakery.MiniGame(0);
+        var game = Bakery.MiniGameScene(0);
         var bowl = Scene.Tappable("bowl", game, 0, -1, -1, 1);
         var pad = Scene.Object("pad", game, -4, -2);
         pad.AddComponent<Animator>();
@@ -122,11 +118,7 @@ public class CutGameTests
     [Fact]
     public void KnifeCutsTheRolledShapeAndTheSquareFinishes()
     {
-        Scene.New();
-        Scene.Seed(() => Bakery.MiniGameRolls(2));
-        Bakery.Shop((0, 2, 0));
-        AppController.Totalscoins = 1000;
-        var game = Bakery.MiniGame(2);
+        var game = Bakery.MiniGameScene(2);
         var cake = Scene.Tappable("cake", game, 0, 0, -1, 2);
         var shape = cake.AddComponent<loadingShape>();
         shape.shape = Enumerable.Range(0, 5).Select(i => Scene.Sprite()).ToArray();
@@ -164,10 +156,7 @@ public class CancelGameTests
     [Fact]
     public void CancelRemovesTheGameAndKeepsTheOvenStep()
     {
-        Scene.New();
-        Scene.Seed(() => Bakery.MiniGameRolls(1));
-        Bakery.Shop((0, 2, 0));
-        AppController.Totalscoins = 1000;
+        Bakery.MiniGameScene(1);
         var open = Bakery.OpenMiniGame(1);
         Assert.True(AppController.isMiniGame);
         var cancel = open.transform.GetChild(1).gameObject;
