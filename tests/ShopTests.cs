@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -200,10 +201,19 @@ public class ExtendShopTests
 
 public class StoreButtonTests
 {
-    static itemGeneration Store()
+    /// <summary>The store button; its item holds a picker of 200 x 100 items for each category given, 200 high each from the top.</summary>
+    internal static itemGeneration Store(params int[] categories)
     {
         var item = Host.Prefab(Scene.Object("storeItem"));
         item.AddComponent<Anim>();
+        for (int k = 0; k < categories.Length; k++)
+        {
+            var picker = Scene.Object("picker", item).AddComponent<ItemButtonScroller>();
+            (picker.optionsSkin, picker.rowSelectedStyle, picker.scrollerId) = (Scene.Skin(15, 200, 100), new GUIStyle(), k);
+            (picker.orientation, picker.windowPosition, picker.windowSize) = (ItemButtonScroller.ORIENTATION.HORIZONTAL, new Vector2(0, 200 * k), new Vector2(1280, 200));
+            picker.listener = Scene.Object("listener", item);
+            picker.listener.AddComponent<ListnerAddItem>().pathIndex = categories[k];
+        }
         var button = Scene.Tappable("store", null, 4, -2, -2);
         for (int i = 0; i < 2; i++) Scene.Object("tip", Scene.Object("tips" + i, button));
         var store = button.AddComponent<itemGeneration>();
@@ -254,17 +264,60 @@ public class StoreButtonTests
     }
 }
 
+public class StorePickTests
+{
+    [Fact]
+    public void PickedItemsGoOnTheFirstFreeTileOfTheirKindAndStay()
+    {
+        Scene.New();
+        Scene.DrawnShop(true);
+        var store = StoreButtonTests.Store(1, 5);
+        Scene.Tap(store.gameObject);
+        Host.Step();
+        Scene.TapGui(500, 100);
+        Scene.TapGui(700, 300);
+        var table = Assert.Single(ArrayInterChnging.GTables);
+        Assert.Equal("table path2)", table.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal(ArrayInterChnging.Calculateposition(0, 2).x, table.transform.position.x);
+        var saved = PlayerPrefsX.GetIntArray("Storekey", -1, 32);
+        Assert.Equal(new[] { 17, 78 }, new[] { saved[2], saved[24] });
+
+        // The store closes; the next load draws them, and the table then moves and sells.
+        Host.AnimationEvent(itemGeneration.item, "deactive");
+        Host.NewScene();
+        Host.MainCamera(new Vector3(0, 0, -10));
+        Scene.Shop();
+        Scene.Draw(true);
+        table = ArrayInterChnging.GTables[0];
+        var window = GameObject.Find("prefab 5").GetComponent<ItemMovement>();
+        Assert.Equal(new Vector3(3, 0, 78), window.itemInformation);
+        Assert.Equal("windows3)", window.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("wall", window.tagMovement);
+        Scene.Drag(table, ArrayInterChnging.Calculateposition(2, 4));
+        Assert.Equal(17, ArrayInterChnging.MyStore[2][4]);
+        Scene.Tap(table);
+        Scene.Tap(GameObject.Find("btnSell"));
+        Assert.Equal(-1, ArrayInterChnging.MyStore[2][4]);
+        Assert.Equal(300, AppController.Totalscoins);
+    }
+}
+
 public class AreaDialogTests
 {
     [Fact]
-    public void NotEnoughSpaceDialogClosesOnItsButtonOnly()
+    public void PickOnAFullFloorOpensTheDialogThatOnlyItsButtonCloses()
     {
         Scene.New();
+        Scene.DrawnShop(true, Enumerable.Range(2, 6).SelectMany(c => new[] { (0, c, 0), (2, c, 0) }).ToArray());
         var dialog = Scene.Object("dialogForArea").AddComponent<dialogForArea>();
         dialog.newSkin = Scene.Skin(3, 700, 500);
         dialog.newSkin.customStyles[1] = Scene.Style(40, 40);
+        Scene.Tap(StoreButtonTests.Store(1).gameObject);
         Host.Step();
-        dialogForArea.areaDialog = true;
+        Scene.TapGui(100, 100);
+        Assert.True(dialogForArea.areaDialog);
+        Assert.Equal(12, ArrayInterChnging.GOvans.Count);
+        Assert.Empty(ArrayInterChnging.GTables);
         Host.Step();
         Assert.Contains("Not enough space\n to place item.\nExtend your shop", GUI.labels);
         // The box starts at (640 - 350 - 150, 360 - 250); the button 665 across and 600 down in it.
