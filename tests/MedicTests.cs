@@ -11,7 +11,7 @@ public class PetMedicTests
         return go;
     }
 
-    /// <summary>The medic game: three tools used in order, the eye dropper, the scanner and four bones.</summary>
+    /// <summary>The medic game: three tools in the tray used in order, the eye dropper, the scanner and four bones.</summary>
     static GameObject MedicGame()
     {
         var game = Host.Prefab(Scene.Object("medic"));
@@ -19,7 +19,7 @@ public class PetMedicTests
         var scaner = O("scaner", game, 0, -1, false);
         var tools = new[] { "cotton", "cream", "bandage" }.Select((name, i) =>
         {
-            var tool = Scene.Tappable(name, game, -5 + i, -3, -2).AddComponent<MedicItemdrage>();
+            var tool = Scene.Tappable(name, bar, 1 + i, 0, -1).AddComponent<MedicItemdrage>();
             (tool.iscotton, tool.isCream, tool.isBandge) = (i == 0, i == 1, i == 2);
             (tool.WrongTabHint, tool.scaner, tool.bar, tool.coin, tool.scale) = (hint, scaner, bar, coin, Vector3.one);
             return tool.gameObject;
@@ -121,13 +121,16 @@ public class TableGameTests
     {
         Scene.New();
         var table = Scene.Object("table", null, 2, 1);
-        table.AddComponent<MiniSpawnerTable>().miniGame = Host.Prefab(Scene.Object("game", null, 7, 7));
+        var game = Host.Prefab(Scene.Object("game", null, 7, 7));
+        Scene.Object("item", game, 1).AddComponent<ItemDragingAnim>();
+        table.AddComponent<MiniSpawnerTable>().miniGame = game;
         Host.Step();
         Assert.Equal(new Vector3(2, 1, -1), table.transform.GetChild(0).position);
         table.SetActive(false);
         table.SetActive(true);
         Assert.Equal(2, table.transform.childCount);
         Assert.Equal(new Vector3(0, 0, -1), table.transform.GetChild(1).localPosition);
+        Assert.Equal(new Vector3(3, 1, -1), table.transform.GetChild(1).GetChild(0).position);
     }
 }
 

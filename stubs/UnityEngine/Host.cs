@@ -23,9 +23,10 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly Dictionary<Type, FieldInfo[]> fields = new Dictionary<Type, FieldInfo[]>();
 
-        /// <summary>An empty scene on a screen of that size; PlayerPrefs are kept, as on a device.</summary>
+        /// <summary>An empty scene on a screen of that size; the earlier objects end as on a level load, PlayerPrefs are kept, as on a device.</summary>
         public static void NewScene(int width = 1280, int height = 720)
         {
+            foreach (var go in objects.Where(o => o.transform.parent is null).ToList()) Kill(go);
             objects.Clear(); invokes.Clear(); coroutines.Clear(); destroyQueue.Clear();
             levelToLoad = -1; frame = 0;
             Screen.width = width; Screen.height = height;
@@ -84,7 +85,7 @@ namespace UnityEngine
             {
                 if (i.time > Time.time + 1e-4f || !invokes.Contains(i)) continue;
                 if (i.rate < 0) invokes.Remove(i); else i.time += i.rate;
-                if (!i.owner.destroyed && i.owner.gameObject.activeInHierarchy) Call(i.owner, i.method);
+                if (!i.owner.destroyed) Call(i.owner, i.method);
             }
             foreach (var r in coroutines.ToList())
             {
@@ -131,12 +132,13 @@ namespace UnityEngine
         internal static void Wake(GameObject go)
         {
             if (!go.activeInHierarchy || go.destroyed) return;
+            var children = go.transform.children.ToList();
             foreach (var c in go.components.ToList())
             {
                 if (!go.activeInHierarchy) return;
                 Wake(c);
             }
-            foreach (var child in go.transform.children.ToList()) Wake(child.gameObject);
+            foreach (var child in children) Wake(child.gameObject);
         }
 
         internal static void Wake(Component c)
