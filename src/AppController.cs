@@ -21,7 +21,10 @@ public class AppController {
 	/// 0 while nothing has been bought.
 	/// </summary>
 	public static int isPurchased;
-	public static int gamePlayed;
+	/// <summary>
+	/// Plays so far: the days completed, as humanCreater saves them under "dayCount".
+	/// </summary>
+	public static int gamePlayed => PlayerPrefs.GetInt("dayCount");
 	public static int toPlay;
 	public static int Totalscoins;
 	public static int Totalhearts;

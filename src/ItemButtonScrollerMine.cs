@@ -384,8 +384,8 @@ public class ItemButtonScrollerMine : MonoBehaviour
 					// second tap and the coin price.
 					if(heart[itemIndex]>AppController.Totalhearts)
 					{
-						// toPlay carries the missing amount's price to the purchase dialogue.
-						AppController.toPlay = heart[itemIndex];
+						// toPlay carries the hearts still missing to the purchase dialogue.
+						AppController.toPlay = heart[itemIndex] - AppController.Totalhearts;
 						InAppDialogue.IsHeart = true;
 						InAppDialogue.inApp ();
 					}
@@ -407,7 +407,7 @@ public class ItemButtonScrollerMine : MonoBehaviour
 					}
 					else
 					{
-						AppController.toPlay = price[itemIndex];
+						AppController.toPlay = price[itemIndex] - AppController.Totalscoins;
 						InAppDialogue.IsHeart = false;
 						InAppDialogue.inApp ();
 					}

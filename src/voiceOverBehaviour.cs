@@ -22,10 +22,8 @@ public class voiceOverBehaviour : MonoBehaviour {
 
 		if(!isMainMenu)
 		{
-			if(AppController.isMusic){
-				voiceOver = GameObject.Find("GamePlayM");
-				voiceover = voiceOver.GetComponent<AudioSource>();
-			}
+			voiceOver = GameObject.Find("GamePlayM");
+			voiceover = voiceOver.GetComponent<AudioSource>();
 
 			if(AppController.isMusic){
 				voiceover.volume = 0.4f;
@@ -35,10 +33,8 @@ public class voiceOverBehaviour : MonoBehaviour {
 		}
 		else
 		{
-			if (AppController.isMusic) {
-				voiceOver = GameObject.Find ("soundOn");
-				voiceover = voiceOver.GetComponent<AudioSource> ();
-			}
+			voiceOver = GameObject.Find ("soundOn");
+			voiceover = voiceOver.GetComponent<AudioSource> ();
 
 			if (AppController.isMusic) {
 			voiceover.volume = 0.5f;

@@ -59,7 +59,7 @@ public class BakeCakeTests
 
         Bakery.TapCake(1);
         Assert.True(AppController.showPurchaseDialogue && InAppDialogue.IsHeart);
-        Assert.Equal(5, AppController.toPlay);
+        Assert.Equal(2, AppController.toPlay);
         AppController.showPurchaseDialogue = false;
         AppController.Totalhearts = 8;
         Bakery.TapCake(1);
@@ -69,7 +69,7 @@ public class BakeCakeTests
         Bakery.TapCake(2);
         Assert.True(AppController.showPurchaseDialogue);
         Assert.False(InAppDialogue.IsHeart);
-        Assert.Equal(100000, AppController.toPlay);
+        Assert.Equal(99000, AppController.toPlay);
         AppController.showPurchaseDialogue = false;
 
         // The arrows step the list within 0 and their maximum.

@@ -14,7 +14,7 @@ static class Scene
         PlayerPrefs.DeleteAll();
         AppController.isMusic = true;
         AppController.isDialogue = AppController.showPurchaseDialogue = AppController.isTutorial = AppController.isMiniGame = AppController.isDesign = false;
-        AppController.Totalscoins = AppController.Totalhearts = AppController.toPlay = AppController.gamePlayed = AppController.isPurchased = 0;
+        AppController.Totalscoins = AppController.Totalhearts = AppController.toPlay = AppController.isPurchased = 0;
         UnlockedArray.ItemsList.Clear();
         itemGeneration._isItemGenerated = dialogForArea.areaDialog = EscapeScript.isRatus = false;
         Random.InitState(1);

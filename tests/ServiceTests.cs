@@ -102,9 +102,13 @@ public class SoundTests
         Scene.New();
         AppController.isMusic = false;
         (music, voice) = VoiceOver("GamePlayM", false);
-        Scene.Run(3);
+        Scene.Run(1);
         Assert.False(voice.GetComponent<AudioSource>().isPlaying);
+        // Music turned on while the voice-over is still up: it just turns off.
+        AppController.isMusic = true;
+        Host.Step();
         Assert.Equal(1f, music.volume);
+        Assert.False(voice.activeSelf);
     }
 
     [Fact]
@@ -316,25 +320,31 @@ public class PickerTests
         Scene.Object("locks").AddComponent<UnlockedArray>().Heal = new[] { 0, 0, 0, 5, 0, 0, 0, 0, 0, 0 };
         var preview = Scene.Object("preview");
         preview.AddComponent<SpriteRenderer>();
-        preview.AddComponent<ListnerLoadByPath>().Path = "tiles path";
+        preview.AddComponent<ListnerLoadByPath>().Path = "table path";
         var picker = Scene.Object("picker").AddComponent<ItemButtonScroller>();
         (picker.optionsSkin, picker.isItemsLock, picker.listener, picker.scrollerSpeed) = (Scene.Skin(11, 200, 100), true, preview, 10);
         (picker.orientation, picker.windowPosition, picker.windowSize) = (ItemButtonScroller.ORIENTATION.HORIZONTAL, new Vector2(0, 400), new Vector2(1280, 200));
         picker.rowSelectedStyle = new GUIStyle();
+        PlayerPrefs.SetInt("dayCount", 3);
         Host.Step();
         // Item i sits at 200 i across, 400 down.
         Scene.Tap(new Vector2(100, 270));
-        Assert.Equal("tiles path0)", preview.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("table path0)", preview.GetComponent<SpriteRenderer>().sprite.name);
         Scene.Tap(new Vector2(700, 270));
         Assert.True(AppController.showPurchaseDialogue);
-        Assert.Equal(5, AppController.toPlay);
+        Assert.Equal(2, AppController.toPlay);
         AppController.showPurchaseDialogue = false;
+        // Item 3 opens once five days are completed.
+        PlayerPrefs.SetInt("dayCount", 5);
+        Scene.Tap(new Vector2(700, 270));
+        Assert.False(AppController.showPurchaseDialogue);
+        Assert.Equal("table path3)", preview.GetComponent<SpriteRenderer>().sprite.name);
 
         Host.Step(0.02f, Host.Touch(TouchPhase.Began, new Vector2(500, 270)));
         Host.Step(0.02f, Host.Touch(TouchPhase.Moved, new Vector2(400, 270), new Vector2(-100, 0)));
         Host.Step(0.02f, Host.Touch(TouchPhase.Ended, new Vector2(400, 270)));
         Assert.Equal(100, picker.scrollBarPosition.x);
-        Assert.Equal("tiles path0)", preview.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("table path3)", preview.GetComponent<SpriteRenderer>().sprite.name);
         Scene.Run(0.2f, 0.02f);
         float moving = picker.scrollBarPosition.x;
         Assert.True(moving > 100);
