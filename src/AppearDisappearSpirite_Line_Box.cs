@@ -224,6 +224,7 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour {
 					}
 				}
 				maskedSpriteTexture.SetPixels(clampedXmin,clampedYmin,newWidth,newHeight,origPixels);
+				maskedSpriteTexture.Apply();
 				break;
 			case ACTION.DISAPPEAR:
 				rdPos=new Vector2(touchPos.x-rectPositionMin.x,touchPos.y-rectPositionMin.y);

@@ -110,8 +110,9 @@ public class ShowPixels : MonoBehaviour
 		float Pi = 0f;
 		while (Pi < (float)this.maskedSprite.height)
 		{
-			this.colorPixel = this.originalSpriteTexture.GetPixels(0, (int)Pi, this.maskedSprite.width, (int)this.jump);
-			this.maskedSprite.SetPixels(0, (int)Pi, this.maskedSprite.width, (int)this.jump, this.colorPixel);
+			// The last band stops at the top row when the height is not a multiple of jump.
+			this.colorPixel = this.originalSpriteTexture.GetPixels(0, (int)Pi, this.maskedSprite.width, Mathf.Min((int)this.jump, this.maskedSprite.height - (int)Pi));
+			this.maskedSprite.SetPixels(0, (int)Pi, this.maskedSprite.width, Mathf.Min((int)this.jump, this.maskedSprite.height - (int)Pi), this.colorPixel);
 			this.maskedSprite.Apply();
 			yield return null;
 			Pi += this.jump;
@@ -128,7 +129,8 @@ public class ShowPixels : MonoBehaviour
 		float j = (float)this.maskedSprite.height;
 		while (j > 0f)
 		{
-			for (int i = (int)j; (float)i > j - this.jump; i--)
+			// The band is the jump rows below j, down to row 0.
+			for (int i = (int)j - 1; i >= 0 && (float)i >= j - this.jump; i--)
 			{
 				this.colorPixel = this.originalSpriteTexture.GetPixels(0, i, this.maskedSprite.width, 1);
 				for (int k = 0; k < this.colorPixel.Length; k++)
@@ -171,7 +173,7 @@ public class ShowPixels : MonoBehaviour
 	{
 		if (this.i > 5f)
 		{
-			for (float j = this.i; j > this.i - this.jump; j -= 1f)
+			for (float j = this.i - 1f; j >= this.i - this.jump; j -= 1f)
 			{
 				this.colorPixel = this.originalSpriteTexture.GetPixels(0, (int)j, this.maskedSprite.width, 1);
 				for (int y = 0; y < this.colorPixel.Length; y++)

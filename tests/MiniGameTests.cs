@@ -173,13 +173,13 @@ public class CancelGameTests
 
 public class PaintTests
 {
-    /// <summary>A 100 x 100 opaque sprite at the centre of the screen, one unit wide.</summary>
-    static GameObject Picture()
+    /// <summary>A 100 pixels wide opaque sprite at the centre of the screen, one unit wide.</summary>
+    static GameObject Picture(int height = 100)
     {
-        var texture = new Texture2D(100, 100);
-        texture.SetPixels(Enumerable.Repeat(Color.white, 10000).ToArray());
+        var texture = new Texture2D(100, height);
+        texture.SetPixels(Enumerable.Repeat(Color.white, 100 * height).ToArray());
         var picture = Scene.Tappable("picture", null, 0, 0, 0, 1);
-        picture.GetComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f));
+        picture.GetComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, 100, height), new Vector2(0.5f, 0.5f));
         return picture;
     }
 
@@ -201,7 +201,7 @@ public class PaintTests
         return brush;
     }
 
-    static float Alpha(Component c, int x, int y) => c.GetComponent<SpriteRenderer>().sprite.texture.GetPixel(x, y).a;
+    static float Alpha(Component c, int x, int y) => c.GetComponent<SpriteRenderer>().sprite.texture.ShownPixel(x, y).a;
     static float Alpha(GameObject g, int x, int y) => Alpha(g.transform, x, y);
 
     [Fact]
@@ -232,7 +232,8 @@ public class PaintTests
     public void PixelsAreRevealedAndErasedInBands()
     {
         Scene.New();
-        var reveal = Picture().AddComponent<ShowPixels>();
+        // 102 rows in bands of 20: the last band holds two rows.
+        var reveal = Picture(102).AddComponent<ShowPixels>();
         var erase = Picture();
         erase.transform.position = new Vector3(3, 0, 0);
         erase.AddComponent<ShowPixels>().WantToEmpty = true;
@@ -243,7 +244,7 @@ public class PaintTests
         Assert.Equal((1f, 1f, 0f), (Alpha(reveal, 0, 0), Alpha(reveal, 0, 39), Alpha(reveal, 0, 40)));
         reveal.StartFiling();
         Scene.Run(0.1f, 0.02f);
-        Assert.Equal(1f, Alpha(reveal, 99, 99));
+        Assert.Equal((1f, 1f), (Alpha(reveal, 99, 99), Alpha(reveal, 99, 101)));
 
         var pixels = erase.GetComponent<ShowPixels>();
         pixels.PixelbyPixelReverse();
@@ -251,7 +252,7 @@ public class PaintTests
         pixels.StartCoroutine(pixels.PixelrReverse());
         Assert.Equal(1f, Alpha(erase, 0, 50));
         Scene.Run(0.1f, 0.02f);
-        Assert.Equal((0f, 0f), (Alpha(erase, 0, 50), Alpha(erase, 0, 1)));
+        Assert.Equal((0f, 0f, 0f), (Alpha(erase, 0, 50), Alpha(erase, 0, 1), Alpha(erase, 0, 0)));
     }
 }
 

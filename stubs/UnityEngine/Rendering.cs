@@ -74,6 +74,7 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         readonly Color[] pixels;
+        Color[] shown;
 
         public Texture2D(int width, int height)
         {
@@ -85,24 +86,26 @@ namespace UnityEngine
 
         public Color[] GetPixels() => (Color[])pixels.Clone();
 
-        /// <summary>A block, row by row from the bottom; pixels outside the texture read as clear.</summary>
+        /// <summary>A block, row by row from the bottom; a block outside the texture fails, as in Unity.</summary>
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
-            var block = new Color[Math.Max(0, blockWidth) * Math.Max(0, blockHeight)];
+            CheckBlock(x, y, blockWidth, blockHeight);
+            var block = new Color[blockWidth * blockHeight];
             for (int j = 0; j < blockHeight; j++)
                 for (int i = 0; i < blockWidth; i++)
-                    if (Inside(x + i, y + j)) block[j * blockWidth + i] = pixels[(y + j) * width + x + i];
+                    block[j * blockWidth + i] = pixels[(y + j) * width + x + i];
             return block;
         }
 
         public void SetPixels(Color[] colors) => SetPixels(0, 0, width, height, colors);
 
-        /// <summary>Pixels of the block that fall outside the texture are left out.</summary>
+        /// <summary>A block outside the texture fails, as in Unity.</summary>
         public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
         {
+            CheckBlock(x, y, blockWidth, blockHeight);
             for (int j = 0; j < blockHeight; j++)
                 for (int i = 0; i < blockWidth; i++)
-                    if (Inside(x + i, y + j)) pixels[(y + j) * width + x + i] = colors[j * blockWidth + i];
+                    pixels[(y + j) * width + x + i] = colors[j * blockWidth + i];
         }
 
         /// <summary>Coordinates are clamped to the edge.</summary>
@@ -110,9 +113,19 @@ namespace UnityEngine
 
         public void SetPixel(int x, int y, Color color) { if (Inside(x, y)) pixels[y * width + x] = color; }
 
-        public void Apply() { }
+        /// <summary>Sends the pixels to the screen; until then it shows those of the last Apply.</summary>
+        public void Apply() => shown = (Color[])pixels.Clone();
+
+        /// <summary>Host part: a pixel as the screen shows it (clear before the first Apply).</summary>
+        public Color ShownPixel(int x, int y) => shown is null ? default : shown[y * width + x];
 
         bool Inside(int x, int y) => x >= 0 && y >= 0 && x < width && y < height;
+
+        void CheckBlock(int x, int y, int blockWidth, int blockHeight)
+        {
+            if (x < 0 || y < 0 || blockWidth < 0 || blockHeight < 0 || x + blockWidth > width || y + blockHeight > height)
+                throw new ArgumentException("Texture rectangle is out of bounds");
+        }
     }
 
     /// <summary>Loads the PNG at Resources/&lt;path&gt;.png beside the program; null where there is none.</summary>
@@ -135,6 +148,7 @@ namespace UnityEngine
                     colors[y * image.Width + x] = new Color(d[i] / 255f, d[i + 1] / 255f, d[i + 2] / 255f, d[i + 3] / 255f);
                 }
             texture.SetPixels(colors);
+            texture.Apply();
             if (typeof(T) == typeof(Sprite)) return Sprite.Create(texture, new Rect(0, 0, image.Width, image.Height), new Vector2(0.5f, 0.5f)) as T;
             return texture as T;
         }
