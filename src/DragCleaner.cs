@@ -77,9 +77,9 @@ public class DragCleaner : MonoBehaviour {
 			{
 				gameObject.transform.position = new Vector3(Utility.getPositionVector2().x + offset.x , Utility.getPositionVector2().y + offset.y, transform.position.z);
 					
-					// Only Ended clears the selection; the held flag also drives the spot
+					// The touch's end clears the selection; the held flag also drives the spot
 					// highlight.
-					if(Utility.getTouched_Phase2D(0) == TouchPhase.Ended && detected)
+					if((Utility.getTouched_Phase2D(0) == TouchPhase.Ended || Utility.getTouched_Phase2D(0) == TouchPhase.Canceled) && detected)
 					{
 						detected = false;
 						GetComponent<AudioSource>().Stop();

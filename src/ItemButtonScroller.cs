@@ -132,7 +132,7 @@ public class ItemButtonScroller : MonoBehaviour
 				{
 					this.scrollBarPosition.x = this.scrollBarPosition.x - num2 * Time.deltaTime;
 				}
-				if (num >= this.inertiaDuration)
+				if (num >= 1f)
 				{
 					this.scrollVelocity = 0f;
 				}
@@ -182,7 +182,7 @@ public class ItemButtonScroller : MonoBehaviour
 						this.direction = 1;
 					}
 				}
-				if (touch.deltaPosition.y > 20f)
+				if (touch.deltaPosition.y >= 20f)
 				{
 					this.direction = 2;
 				}
@@ -222,7 +222,7 @@ public class ItemButtonScroller : MonoBehaviour
 						this.direction = 1;
 					}
 				}
-				if (touch.deltaPosition.x > 20f)
+				if (touch.deltaPosition.x >= 20f)
 				{
 					this.direction = 2;
 				}
@@ -326,7 +326,7 @@ public class ItemButtonScroller : MonoBehaviour
 		{
 			// The lock overlay is 80 by 120 design units, shifted by half of that so it sits on
 			// the button's centre.
-			this.rLock = new Rect(AppController.getMWidth(this.buttonMargin.x - 40f) + this.rBtn.width / 2f, AppController.getMHeight(this.buttonMargin.y - 60f) + this.rBtn.height / 2f, AppController.getMWidth(80f), AppController.getMWidth(120f));
+			this.rLock = new Rect(AppController.getMWidth(this.buttonMargin.x - 40f) + this.rBtn.width / 2f, AppController.getMHeight(this.buttonMargin.y - 60f) + this.rBtn.height / 2f, AppController.getMWidth(80f), AppController.getMHeight(120f));
 		}
 		for (int i = 0; i < this.totalItems; i++)
 		{
@@ -402,10 +402,12 @@ public class ItemButtonScroller : MonoBehaviour
 			num4 -= AppController.getMWidth(this.listPadding.x);
 			num2 = Mathf.FloorToInt(num4 / (this.itemSize.x + AppController.getMWidth(this.buttonMargin.x)));
 		}
-		// Row and column are capped at the last line, not floored at 0.
+		// Row and column are capped at the last line, not floored at 0. An empty cell of the last
+		// line gives -1, no item.
 		num = Mathf.Min(num, (int)this.itemsIn_axis.y - 1);
 		num2 = Mathf.Min(num2, (int)this.itemsIn_axis.x - 1);
-		return num * (int)this.itemsIn_axis.x + num2;
+		int index = num * (int)this.itemsIn_axis.x + num2;
+		return (index < this.totalItems) ? index : -1;
 	}
 
 	/// <summary>

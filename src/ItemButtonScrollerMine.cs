@@ -125,7 +125,7 @@ public class ItemButtonScrollerMine : MonoBehaviour
 						{if(t.deltaPosition.y > 0)
 							{direction=1;}
 						}
-						if(t.deltaPosition.y > 20)
+						if(t.deltaPosition.y >= 20)
 						{direction=2;}
 						if(t.deltaPosition.y > 70)
 						{direction=3;}
@@ -156,7 +156,7 @@ public class ItemButtonScrollerMine : MonoBehaviour
 						{if(t.deltaPosition.x > 0)
 							{direction=1;}
 						}
-						if(t.deltaPosition.x > 20)
+						if(t.deltaPosition.x >= 20)
 						{direction=2;}
 						if(t.deltaPosition.x > 70)
 						{direction=3;}
@@ -208,7 +208,7 @@ public class ItemButtonScrollerMine : MonoBehaviour
 					else
 					{scrollBarPosition.x-=v*Time.deltaTime;}
 					
-					if(t>=inertiaDuration)
+					if(t>=1)
 					{
 						scrollVelocity=0.0f;
 					}
@@ -355,8 +355,10 @@ public class ItemButtonScrollerMine : MonoBehaviour
 		
 		row=Mathf.Min(row, (int)itemsIn_axis.y-1);
 		col=Mathf.Min(col, (int)itemsIn_axis.x-1);
-		// Row-major index. Example: 12 columns, row 1, column 3 gives 15.
-		return row*((int)itemsIn_axis.x)+col;;
+		// Row-major index. Example: 12 columns, row 1, column 3 gives 15. An empty cell of the last
+		// line gives -1, no cake.
+		int index=row*((int)itemsIn_axis.x)+col;
+		return (index<totalItems) ? index : -1;
 	}
 	bool IsTouchInsideList(Vector2 touchPos)
 	{

@@ -118,6 +118,10 @@ public class ItemMovement : MonoBehaviour
 										Camera.main.gameObject.transform.GetChild(0).gameObject.SetActive(true);
 									}
 								}
+								else
+								{
+									transform.position = initialPosition;
+								}
 							}
 							else
 							{

@@ -127,9 +127,7 @@ public class MedicItemdrage : MonoBehaviour
             {
                 gameObject.transform.position = new Vector3(Utility.getPositionVector2().x + offset.x, Utility.getPositionVector2().y + offset.y, transform.position.z);
 
-                // Unlike the other drags, only Ended is checked, so a Canceled touch leaves the
-                // tool held.
-                if (Utility.getTouched_Phase2D(0) == TouchPhase.Ended && detected)
+                if ((Utility.getTouched_Phase2D(0) == TouchPhase.Ended || Utility.getTouched_Phase2D(0) == TouchPhase.Canceled) && detected)
                 {
                     detected = false;
                     _isCottonSelected = false;
@@ -159,6 +157,8 @@ public class MedicItemdrage : MonoBehaviour
     public static void CallWorkDon()
     {
         isDone = true;
+        // The scanner step is over, so Update must not show the scanner again.
+        isBandageDone = false;
         _scaner.SetActive(false);
         _bar.SetActive(true);
     }

@@ -179,14 +179,14 @@ public class blenderDrag : MonoBehaviour {
 	{
 		
 		Log.LogCount("Gmini",0);
+		// Shown again before isDone is set, as OnEnable clears it.
+		gameObject.SetActive(true);
 		isDone = true;
 		recipyPad.showRecipyPad = false;
 		
 		gminiDone.workDone();
 		
 		goToInitial = true;
-		
-		gameObject.SetActive(true);
 		
 		GetComponent<SpriteRenderer>().enabled = true;
 		

@@ -19,7 +19,7 @@ public class dialogForArea : MonoBehaviour {
         inAppText = "Not enough space\n to place item.\nExtend your shop";
         // Centres the box on the screen using the label background's size, padded by 300 wide and
         // 100 tall before scaling.
-        Rect distDialogBoxRect = new Rect(Screen.width/2 - AppController.getMWidth(newSkin.GetStyle("label").normal.background.width / 2 + 150), Screen.height/2 - AppController.getMHeight(newSkin.GetStyle("label").normal.background.height/2), AppController.getMWidth(newSkin.GetStyle("label").normal.background.width + 300), AppController.getMHeight(newSkin.GetStyle("label").normal.background.height + 100));
+        Rect distDialogBoxRect = new Rect(Screen.width/2 - AppController.getMWidth(newSkin.GetStyle("label").normal.background.width / 2 + 150), Screen.height/2 - AppController.getMHeight(newSkin.GetStyle("label").normal.background.height/2 + 50), AppController.getMWidth(newSkin.GetStyle("label").normal.background.width + 300), AppController.getMHeight(newSkin.GetStyle("label").normal.background.height + 100));
         GUI.BeginGroup(distDialogBoxRect, string.Empty, newSkin.GetStyle("label"));
         // Font size is rounded up so that small screens never scale it down to zero.
         newSkin.customStyles[2].fontSize = Mathf.CeilToInt(AppController.getMWidth(45));

@@ -98,8 +98,7 @@ public class dragDroper : MonoBehaviour
 
 
 
-                    // Only Ended is checked, so a Canceled touch leaves the dropper held.
-                    if (Utility.getTouched_Phase2D(0) == TouchPhase.Ended && detected)
+                    if ((Utility.getTouched_Phase2D(0) == TouchPhase.Ended || Utility.getTouched_Phase2D(0) == TouchPhase.Canceled) && detected)
                     {
                         detected = false;
                         hint.SetActive(false);

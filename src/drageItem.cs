@@ -46,14 +46,16 @@ public class drageItem : MonoBehaviour {
 				{
 						Utility.SoundPollInitCall();
 				
+				initialScale = transform.localScale;
 				transform.localScale = new Vector3(x,y,1);
 						offset = new Vector2(transform.position.x - Utility.getPositionVector2().x,transform.position.y -Utility.getPositionVector2().y);
 						
 						detected = true;
 						
-						goToInitial = true;
+							// A grab while it eases home keeps its home.
+							if(!goToInitial || animTime >= 1)
 							initialPosition = transform.position;
-							initialScale = transform.localScale;
+						goToInitial = true;
 						
 						isBulbClicked = true;
 						

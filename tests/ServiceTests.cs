@@ -353,5 +353,12 @@ public class PickerTests
         Assert.True(stopped > moving);
         Scene.Run(0.5f, 0.02f);
         Assert.Equal(stopped, picker.scrollBarPosition.x);
+
+        // Ten items three a line: four across, and the last line's two empty cells hold no item.
+        (picker.parallelItems, picker.scrollBarPosition) = (3, new Vector2(0, 100));
+        Host.Step();
+        Scene.Tap(new Vector2(700, 170));
+        Assert.False(AppController.showPurchaseDialogue);
+        Assert.Equal("table path3)", preview.GetComponent<SpriteRenderer>().sprite.name);
     }
 }

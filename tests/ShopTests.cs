@@ -320,10 +320,10 @@ public class AreaDialogTests
         Assert.Empty(ArrayInterChnging.GTables);
         Host.Step();
         Assert.Contains("Not enough space\n to place item.\nExtend your shop", GUI.labels);
-        // The box starts at (640 - 350 - 150, 360 - 250); the button 665 across and 600 down in it.
+        // The box starts at (640 - 350 - 150, 360 - 250 - 50); the button 665 across and 600 down in it.
         Scene.TapGui(100, 100);
         Assert.True(dialogForArea.areaDialog);
-        Scene.TapGui(140 + 665 + 10, 110 + 600 + 10);
+        Scene.TapGui(140 + 665 + 10, 60 + 600 + 10);
         Assert.False(dialogForArea.areaDialog);
     }
 }
