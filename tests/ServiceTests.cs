@@ -354,7 +354,7 @@ public class PickerTests
         Scene.Run(0.5f, 0.02f);
         Assert.Equal(stopped, picker.scrollBarPosition.x);
 
-        // Ten items three a line: four across, and the last line's two empty cells hold no item.
+        // Ten items, three a line, lie in three rows of four: cells 10 and 11 of the last row hold no item.
         (picker.parallelItems, picker.scrollBarPosition) = (3, new Vector2(0, 100));
         Host.Step();
         Scene.Tap(new Vector2(700, 170));
