@@ -262,7 +262,7 @@ public class ArrayInterChnging : MonoBehaviour
     }
     public static void instantiateGobj(int index, int _row, int _col, string SortingLayer, bool isItem = false)
     {
-        GameObject gobj = Instantiate(_prefabs[index], isometricToCartesion(Calculateposition(_row, _col)), _rotation) as GameObject;
+        GameObject gobj = Instantiate(_prefabs[index], isometricToCartesion(Calculateposition(_row, _col)), _rotation);
         gobj.GetComponent<Renderer>().sortingLayerName = SortingLayer;
         gobj.GetComponent<Renderer>().sortingOrder = GetSortingOrder(_row, 1);
         if (isItem)//for items
@@ -313,7 +313,7 @@ public class ArrayInterChnging : MonoBehaviour
             {
                 // The counter also spawns a shopkeeper sprite drawn one order below it, chosen by
                 // ShopKeeper.
-                GameObject counterItem = Instantiate(_prefabs[3], isometricToCartesion(Calculateposition(_row, _col)), _rotation) as GameObject;
+                GameObject counterItem = Instantiate(_prefabs[3], isometricToCartesion(Calculateposition(_row, _col)), _rotation);
                 counterItem.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(_path[3] + ArrayInterChnging.ShopKeeper + ")");
                 counterItem.GetComponent<Renderer>().sortingLayerName = SortingLayer;
                 counterItem.GetComponent<Renderer>().sortingOrder = GetSortingOrder(_row, 1) - 1;

@@ -16,7 +16,7 @@ public class EscapeScript : MonoBehaviour {
     void Awake(){
         // Fixes the camera at 16:9 whatever the screen shape.
         Camera.main.aspect = 16f / 9f;
-        Screen.sleepTimeout=(int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout=SleepTimeout.NeverSleep;
     }
 
     void Update()

@@ -89,8 +89,8 @@ public class ItemButtonScroller : MonoBehaviour
 		}
 		// Every item is laid out at the first style's background size, scaled to screen and then
 		// by itemSizeFactor.
-		this.itemSize.x = AppController.getMWidth((float)this.optionsSkin.customStyles[0].normal.background.width);
-		this.itemSize.y = AppController.getMHeight((float)this.optionsSkin.customStyles[0].normal.background.height);
+		this.itemSize.x = AppController.getMWidth(this.optionsSkin.customStyles[0].normal.background.width);
+		this.itemSize.y = AppController.getMHeight(this.optionsSkin.customStyles[0].normal.background.height);
 		this.itemSize.x = this.itemSize.x * this.itemSizeFactor;
 		this.itemSize.y = this.itemSize.y * this.itemSizeFactor;
 	}
@@ -261,7 +261,7 @@ public class ItemButtonScroller : MonoBehaviour
 			{
 				// Release after a drag flings from the last speed class. Example: direction 2,
 				// scrollerSpeed 10, deltaTime 0.02 gives 1000 per second.
-				this.scrollVelocity = (float)this.direction * this.scrollerSpeed / touch.deltaTime;
+				this.scrollVelocity = this.direction * this.scrollerSpeed / touch.deltaTime;
 				this.timeTouchPhaseEnded = Time.time;
 			}
 		}
@@ -305,13 +305,13 @@ public class ItemButtonScroller : MonoBehaviour
 		}
 		if (this.orientation == ItemButtonScroller.ORIENTATION.HORIZONTAL)
 		{
-			this.itemsIn_axis.x = (float)num;
-			this.itemsIn_axis.y = (float)this.parallelItems;
+			this.itemsIn_axis.x = num;
+			this.itemsIn_axis.y = this.parallelItems;
 		}
 		else
 		{
-			this.itemsIn_axis.x = (float)this.parallelItems;
-			this.itemsIn_axis.y = (float)num;
+			this.itemsIn_axis.x = this.parallelItems;
+			this.itemsIn_axis.y = num;
 		}
 		Vector2 vector;
 		// Content size is cells on each axis times item size plus margin.
@@ -344,7 +344,7 @@ public class ItemButtonScroller : MonoBehaviour
 			}
 			// Column is i mod columns. After the last column the next button wraps to a new row.
 			// Example: with 3 columns, i = 2 wraps.
-			float num2 = (float)((int)((float)i % this.itemsIn_axis.x));
+			float num2 = i % this.itemsIn_axis.x;
 			if (num2 < this.itemsIn_axis.x - 1f)
 			{
 				this.rBtn.x = this.rBtn.x + (this.itemSize.x + AppController.getMWidth(this.buttonMargin.x));
@@ -378,7 +378,7 @@ public class ItemButtonScroller : MonoBehaviour
 		int num2 = -1;
 		if (this.orientation == ItemButtonScroller.ORIENTATION.VERTICAL)
 		{
-			float num3 = (float)Screen.height - touchPos.y;
+			float num3 = Screen.height - touchPos.y;
 			num3 += this.scrollBarPosition.y;
 			num3 -= AppController.getMHeight(this.windowPosition.y);
 			num3 -= AppController.getMHeight(this.listPadding.y);
@@ -391,7 +391,7 @@ public class ItemButtonScroller : MonoBehaviour
 		}
 		else
 		{
-			float num3 = (float)Screen.height - touchPos.y;
+			float num3 = Screen.height - touchPos.y;
 			num3 += this.scrollBarPosition.y;
 			num3 -= AppController.getMHeight(this.windowPosition.y);
 			num3 -= AppController.getMHeight(this.listPadding.y);
@@ -419,11 +419,11 @@ public class ItemButtonScroller : MonoBehaviour
 		Vector2 point;
 		if (this.orientation == ItemButtonScroller.ORIENTATION.HORIZONTAL)
 		{
-			point = new Vector2(touchPos.x, (float)Screen.height - touchPos.y);
+			point = new Vector2(touchPos.x, Screen.height - touchPos.y);
 		}
 		else
 		{
-			point = new Vector2(touchPos.x, (float)Screen.height - touchPos.y);
+			point = new Vector2(touchPos.x, Screen.height - touchPos.y);
 		}
 		Rect rect = new Rect(AppController.getMWidth(this.listPadding.x) + this.windowRect.x, AppController.getMHeight(this.listPadding.y) + this.windowRect.y, this.listVisibleInWindowSize.x, this.listVisibleInWindowSize.y);
 		return rect.Contains(point);

@@ -310,7 +310,7 @@ public class ItemButtonScrollerMine : MonoBehaviour
 			// back to the margin and y moves down one item plus margin.
 			xIndex=(int)(i%itemsIn_axis.x);
 			
-			x=(int)i/(int)itemsIn_axis.x;
+			x=i/(int)itemsIn_axis.x;
 			if(xIndex < itemsIn_axis.x-1)
 			{rBtn.x+=itemSize.x+AppController.getMWidth(buttonMargin.x);}
 			else

@@ -79,7 +79,7 @@ public class ListnerCakeCook : MonoBehaviour {
 			if(isMiniGame)
 			{
 				AppController.CakeShapeNumber = (AppController.CakeShape)(Random.Range(0,5));
-				GameObject go = (GameObject)Instantiate(miniGames[miniGameIndex],new Vector3(Camera.main.transform.position.x,-1.06f,0f),transform.rotation);
+				GameObject go = Instantiate(miniGames[miniGameIndex],new Vector3(Camera.main.transform.position.x,-1.06f,0f),transform.rotation);
 				go.transform.parent = transform;
 				AppController.isMiniGame = true;
 			}
@@ -153,7 +153,7 @@ public class ListnerCakeCook : MonoBehaviour {
 			gameObject.SetActive(false);
 			ItemButtonScrollerMine ibm = scroller.GetComponent<ItemButtonScrollerMine>();
 			// Placed just above the oven and 1 unit nearer the camera, so it shows in front.
-			GameObject cake = (GameObject)Instantiate(CakePrefab,new Vector3(OvenPosition.x,OvenPosition.y + 0.25f,OvenPosition.z-1f),transform.rotation);
+			GameObject cake = Instantiate(CakePrefab,new Vector3(OvenPosition.x,OvenPosition.y + 0.25f,OvenPosition.z-1f),transform.rotation);
 			cakeDraging cd = cake.GetComponent<cakeDraging>();
 			cd.isItemOnTable = false;
 			cd.initilizer = gameObject;

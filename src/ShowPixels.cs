@@ -40,11 +40,11 @@ public class ShowPixels : MonoBehaviour
 		else
 		{
 			this.CreateDummySpriteWithSprite();
-			this.i = (float)this.maskedSprite.height;
+			this.i = this.maskedSprite.height;
 		}
 		// Integer division. Example: height 512 with constIncrement 5 gives 102 rows per step.
 		// constIncrement 0 throws.
-		this.jump = (float)(this.maskedSprite.height / this.constIncrement);
+		this.jump = this.maskedSprite.height / this.constIncrement;
 	}
 
 	public void CreateDummySprite()
@@ -108,7 +108,7 @@ public class ShowPixels : MonoBehaviour
 	public IEnumerator Pixel()
 	{
 		float Pi = 0f;
-		while (Pi < (float)this.maskedSprite.height)
+		while (Pi < this.maskedSprite.height)
 		{
 			// The last band stops at the top row when the height is not a multiple of jump.
 			this.colorPixel = this.originalSpriteTexture.GetPixels(0, (int)Pi, this.maskedSprite.width, Mathf.Min((int)this.jump, this.maskedSprite.height - (int)Pi));
@@ -126,11 +126,11 @@ public class ShowPixels : MonoBehaviour
 	/// </summary>
 	public IEnumerator PixelrReverse()
 	{
-		float j = (float)this.maskedSprite.height;
+		float j = this.maskedSprite.height;
 		while (j > 0f)
 		{
 			// The band is the jump rows below j, down to row 0.
-			for (int i = (int)j - 1; i >= 0 && (float)i >= j - this.jump; i--)
+			for (int i = (int)j - 1; i >= 0 && i >= j - this.jump; i--)
 			{
 				this.colorPixel = this.originalSpriteTexture.GetPixels(0, i, this.maskedSprite.width, 1);
 				for (int k = 0; k < this.colorPixel.Length; k++)
@@ -151,9 +151,9 @@ public class ShowPixels : MonoBehaviour
 	/// </summary>
 	public void PixelbyPixel()
 	{
-		if (this.i <= (float)this.maskedSprite.height)
+		if (this.i <= this.maskedSprite.height)
 		{
-			for (int x = (int)this.i; (float)x < this.jump + this.i; x++)
+			for (int x = (int)this.i; x < this.jump + this.i; x++)
 			{
 				if (x < this.maskedSprite.height)
 				{

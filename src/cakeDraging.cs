@@ -83,7 +83,7 @@ public class cakeDraging : MonoBehaviour {
 									// Sits the cake 0.15 units above the table's centre and one
 									// sorting order above it so it draws on top.
 									transform.position = new Vector3 (table.transform.position.x, table.transform.position.y+0.15f, table.transform.position.z);
-									CakeInformation = (Vector2)table.GetComponent<ItemMovement> ().itemInformation;
+									CakeInformation = table.GetComponent<ItemMovement> ().itemInformation;
 									GetComponent<Renderer> ().sortingLayerName=table.GetComponent<Renderer>().sortingLayerName;
 									GetComponent<Renderer> ().sortingOrder = table.GetComponent<Renderer> ().sortingOrder+1;
 									// Registering in GCakes marks this table as occupied for later

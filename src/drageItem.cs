@@ -79,7 +79,7 @@ public class drageItem : MonoBehaviour {
 						transform.position = initialPosition;
 						otherObject[0].GetComponent<OnBulbAnim>().isDone = true;
 						if(AppController.isMusic)
-						otherObject[0].GetComponent<AudioSource>().GetComponent<AudioSource>().Play();
+						otherObject[0].GetComponent<AudioSource>().Play();
 						
 						// Setting animTime to 1 skips the eased return, since the bulb was already
 						// moved back.
@@ -95,7 +95,7 @@ public class drageItem : MonoBehaviour {
 					
 					
 						if( AppController.isMusic)
-						otherObject[1].GetComponent<AudioSource>().GetComponent<AudioSource>().Play();
+						otherObject[1].GetComponent<AudioSource>().Play();
 					
 						otherObject[1].GetComponent<Animator>().SetTrigger("start");
 						otherObject[1].GetComponent<Collider2D>().enabled = false;

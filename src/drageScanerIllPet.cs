@@ -32,7 +32,7 @@ public class drageScanerIllPet : MonoBehaviour {
         spOtherRendrer.color = new Color(1f, 1f, 1f, 0.5f);
 
         transform.position = initialPosition;
-        transform.transform.localScale = initialScale;
+        transform.localScale = initialScale;
         goToInitial = true;
     }
 

@@ -148,7 +148,7 @@ public class humanCreater : MonoBehaviour {
 				if(PetsInScene.Count < maxPets)
 				{
 					
-					GameObject pet = (GameObject)Instantiate(manPrefabs[RandomIndex], ArrayInterChnging.Calculateposition(1,-1), transform.rotation);
+					GameObject pet = Instantiate(manPrefabs[RandomIndex], ArrayInterChnging.Calculateposition(1,-1), transform.rotation);
 					petsMovement petController = pet.GetComponent<petsMovement>();
 					petController.setInitialState();
 					PetsInScene.Add(pet);	

@@ -53,7 +53,7 @@ public class itemGeneration : MonoBehaviour
                     Utility.SoundPollInitCall();
                     isCliked = true;
                     // Made at the camera's x and y with z -3, then attached to the camera.
-                    item = Instantiate(ItemPrefab, new Vector3(0 + Camera.main.transform.position.x, 0 + Camera.main.transform.position.y, -3), this.transform.rotation) as GameObject;
+                    item = Instantiate(ItemPrefab, new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, -3), this.transform.rotation);
                     item.transform.parent = Camera.main.transform;
                     _isItemGenerated = true;
                     this.GetComponent<Animator>().SetTrigger("start");

@@ -13,7 +13,7 @@ public class miniGameSpawner : MonoBehaviour {
 		{
 			Utility.SoundPollInitCall();
 			// In front of the camera, at the same depth as the store item.
-			runningMiniGame = (GameObject)Instantiate(miniGame, new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, -3f), transform.rotation);
+			runningMiniGame = Instantiate(miniGame, new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, -3f), transform.rotation);
 			AppController.isMiniGame = true;
 		}
 	}

@@ -43,12 +43,12 @@ public class soundHandLer : MonoBehaviour
 				soundHandLer.source.loop = false;
 			}
 			soundHandLer.source.clip = soundHandLer._sound[index];
-			soundHandLer.source.GetComponent<AudioSource>().Play();
+			soundHandLer.source.Play();
 		}
 	}
 
 	public static void stopSound()
 	{
-		soundHandLer.source.GetComponent<AudioSource>().Stop();
+		soundHandLer.source.Stop();
 	}
 }
