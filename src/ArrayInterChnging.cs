@@ -182,8 +182,6 @@ public class ArrayInterChnging : MonoBehaviour
     }
     public static bool SaveData()
     {
-        bool result = false;
-
         //save all variables               
         foreach (string key in Keys)
         {
@@ -203,9 +201,7 @@ public class ArrayInterChnging : MonoBehaviour
         PlayerPrefs.SetInt(_shopKeeper, ShopKeeper);
         PlayerPrefs.SetInt("row", row);
         PlayerPrefs.SetInt("col", col);
-        result = true;
-
-        return result;
+        return true;
     }
     static bool DefaultGamePLay()
     {
@@ -519,11 +515,9 @@ public class ArrayInterChnging : MonoBehaviour
     /// </summary>
     public static bool ChangePosition(Vector2 NewIndex, Vector3 ItemInformation)
     {
-        bool result = false;
         MyStore[(int)ItemInformation.x][(int)ItemInformation.y] = -1;
         MyStore[(int)NewIndex.x][(int)NewIndex.y] = (int)ItemInformation.z;
-        result = true;
-        return result;
+        return true;
     }
     public static Vector3 Calculateposition(int rowNum, int ColNum)
     {

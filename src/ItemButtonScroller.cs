@@ -140,13 +140,12 @@ public class ItemButtonScroller : MonoBehaviour
 			return;
 		}
 		Touch touch = Input.touches[0];
-		Vector2 position = touch.position;
 		bool flag = this.IsTouchInsideList(touch.position);
 		// A touch starting inside the list makes the item under it a tap candidate and stops any
 		// fling.
 		if (touch.phase == TouchPhase.Began && flag)
 		{
-			this.selectedItemIndex = this.TouchToRowIndex(position);
+			this.selectedItemIndex = this.TouchToRowIndex(touch.position);
 			this.previousDelta = 0f;
 			this.scrollVelocity = 0f;
 			return;

@@ -226,7 +226,7 @@ public class ItemButtonScrollerMine : MonoBehaviour
 		{	
 		windowRect = new Rect(AppController.getMWidth(windowPosition.x), AppController.getMHeight(windowPosition.y), AppController.getMWidth(windowSize.x), AppController.getMHeight(windowSize.y));
 		listVisibleInWindowSize=new Vector2(windowRect.width-2*AppController.getMWidth(listPadding.x),windowRect.height-2*AppController.getMHeight(listPadding.y));
-		Rect windowCam = GUI.Window(scrollerId, windowRect, DoWindow, string.Empty, rowSelectedStyle);
+		GUI.Window(scrollerId, windowRect, DoWindow, string.Empty, rowSelectedStyle);
 		}
 	}
 	void DoWindow(int windowID)

@@ -26,8 +26,7 @@ public class showHint : MonoBehaviour
 
 	public showHint()
 	{
-		List<int> list = new List<int>();
-		this.SkipIndex = list;
+		this.SkipIndex = new List<int>();
 	}
 
 	private void Start()

@@ -17,11 +17,9 @@ public class soundHandLer : MonoBehaviour
 	{
 		soundHandLer._sound = new List<AudioClip>();
 		soundHandLer.source = base.GetComponent<AudioSource>();
-		AudioClip[] array = this.sound;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.sound.Length; i++)
 		{
-			AudioClip item = array[i];
-			soundHandLer._sound.Add(item);
+			soundHandLer._sound.Add(this.sound[i]);
 		}
 	}
 
