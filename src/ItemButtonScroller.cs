@@ -116,23 +116,23 @@ public class ItemButtonScroller : MonoBehaviour
 			this.selectedItemIndex = -1;
 			if (this.scrollVelocity != 0f)
 			{
-				float num = Time.time;
-				num -= this.timeTouchPhaseEnded;
-				num /= this.inertiaDuration;
+				float t = Time.time;
+				t -= this.timeTouchPhaseEnded;
+				t /= this.inertiaDuration;
 				// Lerp clamps its factor to 1, so the speed falls linearly to 0. Example: with
 				// inertiaDuration 0.75, 0.375 s after release the speed is half the fling speed.
-				float num2 = Mathf.Lerp(this.scrollVelocity, 0f, num);
+				float v = Mathf.Lerp(this.scrollVelocity, 0f, t);
 				if (this.orientation == ItemButtonScroller.ORIENTATION.VERTICAL)
 				{
 					// Vertical adds and horizontal subtracts so the content moves the same way the
 					// finger did, given screen y grows upward.
-					this.scrollBarPosition.y = this.scrollBarPosition.y + num2 * Time.deltaTime;
+					this.scrollBarPosition.y = this.scrollBarPosition.y + v * Time.deltaTime;
 				}
 				else
 				{
-					this.scrollBarPosition.x = this.scrollBarPosition.x - num2 * Time.deltaTime;
+					this.scrollBarPosition.x = this.scrollBarPosition.x - v * Time.deltaTime;
 				}
-				if (num >= 1f)
+				if (t >= 1f)
 				{
 					this.scrollVelocity = 0f;
 				}
@@ -140,23 +140,23 @@ public class ItemButtonScroller : MonoBehaviour
 			return;
 		}
 		Touch touch = Input.touches[0];
-		bool flag = this.IsTouchInsideList(touch.position);
+		bool touchIn = this.IsTouchInsideList(touch.position);
 		// A touch starting inside the list makes the item under it a tap candidate and stops any
 		// fling.
-		if (touch.phase == TouchPhase.Began && flag)
+		if (touch.phase == TouchPhase.Began && touchIn)
 		{
 			this.selectedItemIndex = this.TouchToRowIndex(touch.position);
 			this.previousDelta = 0f;
 			this.scrollVelocity = 0f;
 			return;
 		}
-		if (!flag || touch.phase == TouchPhase.Canceled)
+		if (!touchIn || touch.phase == TouchPhase.Canceled)
 		{
 			this.selectedItemIndex = -1;
 			this.previousDelta = 0f;
 			return;
 		}
-		if (touch.phase == TouchPhase.Moved && flag)
+		if (touch.phase == TouchPhase.Moved && touchIn)
 		{
 			if (this.orientation == ItemButtonScroller.ORIENTATION.VERTICAL)
 			{
@@ -243,7 +243,7 @@ public class ItemButtonScroller : MonoBehaviour
 				}
 			}
 		}
-		else if (touch.phase == TouchPhase.Ended && flag)
+		else if (touch.phase == TouchPhase.Ended && touchIn)
 		{
 			// Release with a candidate still set is a tap. It is delivered and the scroll state is
 			// cleared.
@@ -286,40 +286,40 @@ public class ItemButtonScroller : MonoBehaviour
 
 	private void DoWindow(int windowID)
 	{
-		Rect rect = new Rect(AppController.getMWidth(this.listPadding.x), AppController.getMHeight(this.listPadding.y), this.listVisibleInWindowSize.x, this.listVisibleInWindowSize.y);
+		Rect visibleWindow = new Rect(AppController.getMWidth(this.listPadding.x), AppController.getMHeight(this.listPadding.y), this.listVisibleInWindowSize.x, this.listVisibleInWindowSize.y);
 		// Guards the divisions below.
 		if (this.parallelItems == 0)
 		{
 			this.parallelItems = 1;
 		}
-		int num;
+		int lines;
 		// Lines = ceil(totalItems / parallelItems). Example: 10 items, 3 parallel gives 4.
 		if (this.totalItems % this.parallelItems == 0)
 		{
-			num = this.totalItems / this.parallelItems;
+			lines = this.totalItems / this.parallelItems;
 		}
 		else
 		{
-			num = this.totalItems / this.parallelItems + 1;
+			lines = this.totalItems / this.parallelItems + 1;
 		}
 		if (this.orientation == ItemButtonScroller.ORIENTATION.HORIZONTAL)
 		{
-			this.itemsIn_axis.x = num;
+			this.itemsIn_axis.x = lines;
 			this.itemsIn_axis.y = this.parallelItems;
 		}
 		else
 		{
 			this.itemsIn_axis.x = this.parallelItems;
-			this.itemsIn_axis.y = num;
+			this.itemsIn_axis.y = lines;
 		}
-		Vector2 vector;
+		Vector2 totalContentSize;
 		// Content size is cells on each axis times item size plus margin.
-		vector.x = this.itemsIn_axis.x * (this.itemSize.x + AppController.getMWidth(this.buttonMargin.x));
-		vector.y = this.itemsIn_axis.y * (this.itemSize.y + AppController.getMHeight(this.buttonMargin.y));
-		Rect position = new Rect(0f, 0f, vector.x, vector.y);
+		totalContentSize.x = this.itemsIn_axis.x * (this.itemSize.x + AppController.getMWidth(this.buttonMargin.x));
+		totalContentSize.y = this.itemsIn_axis.y * (this.itemSize.y + AppController.getMHeight(this.buttonMargin.y));
+		Rect contentList = new Rect(0f, 0f, totalContentSize.x, totalContentSize.y);
 		// BeginScrollView returns the position clamped to the content. Writing it back keeps drags
 		// and flings in range.
-		this.scrollBarPosition = GUI.BeginScrollView(rect, this.scrollBarPosition, position, false, false);
+		this.scrollBarPosition = GUI.BeginScrollView(visibleWindow, this.scrollBarPosition, contentList, false, false);
 		this.rBtn = new Rect(AppController.getMWidth(this.buttonMargin.x), AppController.getMHeight(this.buttonMargin.y), this.itemSize.x, this.itemSize.y);
 		if (this.isItemsLock)
 		{
@@ -331,20 +331,20 @@ public class ItemButtonScroller : MonoBehaviour
 		{
 			// Buttons outside the visible x range are not drawn, but the layout still advances
 			// past them.
-			if (this.rBtn.xMax >= this.scrollBarPosition.x && this.rBtn.xMin <= this.scrollBarPosition.x + rect.width)
+			if (this.rBtn.xMax >= this.scrollBarPosition.x && this.rBtn.xMin <= this.scrollBarPosition.x + visibleWindow.width)
 			{
-				bool flag = false;
+				bool buttonClicked = false;
 				// Selection comes from the raw touches in Update, not from the GUI.Button result.
-				flag = GUI.Button(this.rBtn, string.Empty, this.optionsSkin.customStyles[i]);
+				buttonClicked = GUI.Button(this.rBtn, string.Empty, this.optionsSkin.customStyles[i]);
 				if (AppController.isPurchased == 0 && this.isItemsLock && this.checkUnlockButtonState(i))
 				{
-					flag = GUI.Button(this.rLock, string.Empty, this.optionsSkin.customStyles[this.optionsSkin.customStyles.Length - 1]);
+					buttonClicked = GUI.Button(this.rLock, string.Empty, this.optionsSkin.customStyles[this.optionsSkin.customStyles.Length - 1]);
 				}
 			}
 			// Column is i mod columns. After the last column the next button wraps to a new row.
 			// Example: with 3 columns, i = 2 wraps.
-			float num2 = i % this.itemsIn_axis.x;
-			if (num2 < this.itemsIn_axis.x - 1f)
+			float xIndex = i % this.itemsIn_axis.x;
+			if (xIndex < this.itemsIn_axis.x - 1f)
 			{
 				this.rBtn.x = this.rBtn.x + (this.itemSize.x + AppController.getMWidth(this.buttonMargin.x));
 				if (this.isItemsLock)
@@ -373,39 +373,39 @@ public class ItemButtonScroller : MonoBehaviour
 	/// </summary>
 	private int TouchToRowIndex(Vector2 touchPos)
 	{
-		int num = -1;
-		int num2 = -1;
+		int row = -1;
+		int col = -1;
 		if (this.orientation == ItemButtonScroller.ORIENTATION.VERTICAL)
 		{
-			float num3 = Screen.height - touchPos.y;
-			num3 += this.scrollBarPosition.y;
-			num3 -= AppController.getMHeight(this.windowPosition.y);
-			num3 -= AppController.getMHeight(this.listPadding.y);
-			num = Mathf.FloorToInt(num3 / (this.itemSize.y + AppController.getMHeight(this.buttonMargin.y)));
-			float num4 = touchPos.x;
-			num4 += this.scrollBarPosition.x;
-			num4 -= AppController.getMWidth(this.windowPosition.x);
-			num4 -= AppController.getMWidth(this.listPadding.x);
-			num2 = Mathf.FloorToInt(num4 / (this.itemSize.x + AppController.getMWidth(this.buttonMargin.x)));
+			float y = Screen.height - touchPos.y;
+			y += this.scrollBarPosition.y;
+			y -= AppController.getMHeight(this.windowPosition.y);
+			y -= AppController.getMHeight(this.listPadding.y);
+			row = Mathf.FloorToInt(y / (this.itemSize.y + AppController.getMHeight(this.buttonMargin.y)));
+			float x = touchPos.x;
+			x += this.scrollBarPosition.x;
+			x -= AppController.getMWidth(this.windowPosition.x);
+			x -= AppController.getMWidth(this.listPadding.x);
+			col = Mathf.FloorToInt(x / (this.itemSize.x + AppController.getMWidth(this.buttonMargin.x)));
 		}
 		else
 		{
-			float num3 = Screen.height - touchPos.y;
-			num3 += this.scrollBarPosition.y;
-			num3 -= AppController.getMHeight(this.windowPosition.y);
-			num3 -= AppController.getMHeight(this.listPadding.y);
-			num = Mathf.FloorToInt(num3 / (this.itemSize.y + AppController.getMHeight(this.buttonMargin.y)));
-			float num4 = touchPos.x;
-			num4 += this.scrollBarPosition.x;
-			num4 -= AppController.getMWidth(this.windowPosition.x);
-			num4 -= AppController.getMWidth(this.listPadding.x);
-			num2 = Mathf.FloorToInt(num4 / (this.itemSize.x + AppController.getMWidth(this.buttonMargin.x)));
+			float y = Screen.height - touchPos.y;
+			y += this.scrollBarPosition.y;
+			y -= AppController.getMHeight(this.windowPosition.y);
+			y -= AppController.getMHeight(this.listPadding.y);
+			row = Mathf.FloorToInt(y / (this.itemSize.y + AppController.getMHeight(this.buttonMargin.y)));
+			float x = touchPos.x;
+			x += this.scrollBarPosition.x;
+			x -= AppController.getMWidth(this.windowPosition.x);
+			x -= AppController.getMWidth(this.listPadding.x);
+			col = Mathf.FloorToInt(x / (this.itemSize.x + AppController.getMWidth(this.buttonMargin.x)));
 		}
 		// Row and column are capped at the last line, not floored at 0. An empty cell of the last
 		// line gives -1, no item.
-		num = Mathf.Min(num, (int)this.itemsIn_axis.y - 1);
-		num2 = Mathf.Min(num2, (int)this.itemsIn_axis.x - 1);
-		int index = num * (int)this.itemsIn_axis.x + num2;
+		row = Mathf.Min(row, (int)this.itemsIn_axis.y - 1);
+		col = Mathf.Min(col, (int)this.itemsIn_axis.x - 1);
+		int index = row * (int)this.itemsIn_axis.x + col;
 		return (index < this.totalItems) ? index : -1;
 	}
 
