@@ -200,21 +200,21 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour {
 				int xMax=xMin+brushTexture.width;
 				int yMax=yMin+brushTexture.height;
 
-				// Clamps the brush rectangle to the texture; width and height below are how far
-				// the brush was cut off on the low side, used as the brush read offset.
+				// Clamps the brush rectangle to the texture; brushOffsetX and brushOffsetY are how
+				// far the brush was cut off on the low side, used as the brush read offset.
 				int clampedXmin=Mathf.Clamp(xMin,0,xMin);
 				int clampedYmin=Mathf.Clamp(yMin,0,yMin);
 				int clampedXmax=Mathf.Clamp(xMax,xMax,originalSpriteTexture.width);
 				int clampedYmax=Mathf.Clamp(yMax,yMax,originalSpriteTexture.height);
 
-				int width=clampedXmin-xMin;
-				int height=clampedYmin-yMin;
+				int brushOffsetX=clampedXmin-xMin;
+				int brushOffsetY=clampedYmin-yMin;
 				int newWidth=clampedXmax-clampedXmin;
 				int newHeight=clampedYmax-clampedYmin;
 
 				var origPixels=originalSpriteTexture.GetPixels(clampedXmin,clampedYmin,newWidth,newHeight);
 				var mskpixels=maskedSpriteTexture.GetPixels(clampedXmin,clampedYmin,newWidth,newHeight);
-				var brshPixels=brushTexture.GetPixels(width,height,newWidth,newHeight);
+				var brshPixels=brushTexture.GetPixels(brushOffsetX,brushOffsetY,newWidth,newHeight);
 				
 				for(int e=0;e<origPixels.Length;e++){
 					// Where the brush is transparent the masked pixel is kept; elsewhere the

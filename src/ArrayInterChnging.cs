@@ -411,36 +411,36 @@ public class ArrayInterChnging : MonoBehaviour
                 //checking for items
                 if (MyStore[i][j] != -1)
                 {
-                    int predicate = -1;
+                    int category = -1;
                     // Finds the category by checking from the highest base down, so an id at 75 or
                     // above always counts as category 5.
                     if ((MyStore[i][j] - (diffrenceInEachItem * 5)) >= 0)
                     {
-                        predicate = 5;
+                        category = 5;
                     }
                     else if ((MyStore[i][j] - (diffrenceInEachItem * 4)) >= 0)
                     {
-                        predicate = 4;
+                        category = 4;
                     }
                     else if ((MyStore[i][j] - (diffrenceInEachItem * 3)) >= 0)
                     {
-                        predicate = 3;
+                        category = 3;
                     }
                     else if ((MyStore[i][j] - (diffrenceInEachItem * 2)) >= 0)
                     {
-                        predicate = 2;
+                        category = 2;
 
                     }
                     else if ((MyStore[i][j] - (diffrenceInEachItem * 1)) >= 0)
                     {
-                        predicate = 1;
+                        category = 1;
                     }
                     else if ((MyStore[i][j] - (diffrenceInEachItem * 0)) >= 0)
                     {
-                        predicate = 0;
+                        category = 0;
                     }
 
-                    instantiateGobj(predicate, i, j, "items", true);
+                    instantiateGobj(category, i, j, "items", true);
                 }
             }
         }

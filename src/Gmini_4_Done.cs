@@ -16,7 +16,7 @@ public class Gmini_4_Done : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(cleningObjectScript._isPaint && OnBulbAnim.isBulbDone && cleningObjectScript.isCleaning && screw.isScrewDone && !isdone)
+		if(cleningObjectScript.isPaintDone && OnBulbAnim.isBulbDone && cleningObjectScript.isCleaningDone && screw.isScrewDone && !isdone)
 		{
 			isdone = true;
 			// Walks six parents up, so it relies on this exact hierarchy depth.

@@ -161,9 +161,9 @@ public class ListnerCakeCook : MonoBehaviour {
 			cd.price = ibm.price[cakeIndex];
 			cd.cakeNumber = cakeIndex;
 			cd.CakeInformation = new Vector2(transform.parent.parent.gameObject.GetComponent<ItemMovement>().itemInformation.x,transform.parent.parent.gameObject.GetComponent<ItemMovement>().itemInformation.y);
-			Texture2D text = ibm.optionsSkin.customStyles[cakeIndex].normal.background;
+			Texture2D texture = ibm.optionsSkin.customStyles[cakeIndex].normal.background;
 			// Pivot near the bottom centre at 100 pixels per unit, so the cake sits on its base.
-			cake.GetComponent<SpriteRenderer>().sprite = Sprite.Create(text, new Rect(0, 0, text.width, text.height), new Vector2(.5f, .05f), 100.0f);
+			cake.GetComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(.5f, .05f), 100.0f);
 			cake.AddComponent<PolygonCollider2D>();
 			cake.GetComponent<Renderer>().sortingOrder = transform.parent.parent.GetComponent<Renderer>().sortingOrder+1;
 			cake.GetComponent<Renderer>().sortingLayerName=transform.parent.parent.GetComponent<Renderer>().sortingLayerName;

@@ -15,13 +15,13 @@ public class ShowPixels : MonoBehaviour
 
 	private Texture2D originalTextureDummy;
 
-	private Texture2D maskedSprite;
+	private Texture2D maskedTexture;
 
 	private Color[] colorPixel;
 
 	private float jump;
 
-	private float i;
+	private float cursor;
 
 	public bool WantToEmpty;
 
@@ -40,11 +40,11 @@ public class ShowPixels : MonoBehaviour
 		else
 		{
 			this.CreateDummySpriteWithSprite();
-			this.i = this.maskedSprite.height;
+			this.cursor = this.maskedTexture.height;
 		}
 		// Integer division. Example: height 512 with constIncrement 5 gives 102 rows per step.
 		// constIncrement 0 throws.
-		this.jump = this.maskedSprite.height / this.constIncrement;
+		this.jump = this.maskedTexture.height / this.constIncrement;
 	}
 
 	public void CreateDummySprite()
@@ -66,7 +66,7 @@ public class ShowPixels : MonoBehaviour
 		this.originalTextureDummy.Apply();
 		// The new sprite uses a centred pivot and 100 pixels per unit, whatever the original had.
 		base.GetComponent<SpriteRenderer>().sprite = Sprite.Create(this.originalTextureDummy, this.originalSprite.rect, new Vector2(0.5f, 0.5f), 100f);
-		this.maskedSprite = base.GetComponent<SpriteRenderer>().sprite.texture;
+		this.maskedTexture = base.GetComponent<SpriteRenderer>().sprite.texture;
 	}
 
 	public void CreateDummySpriteWithSprite()
@@ -80,7 +80,7 @@ public class ShowPixels : MonoBehaviour
 		this.originalTextureDummy.SetPixels(pixels);
 		this.originalTextureDummy.Apply();
 		base.GetComponent<SpriteRenderer>().sprite = Sprite.Create(this.originalTextureDummy, this.originalSprite.rect, new Vector2(0.5f, 0.5f), 100f);
-		this.maskedSprite = base.GetComponent<SpriteRenderer>().sprite.texture;
+		this.maskedTexture = base.GetComponent<SpriteRenderer>().sprite.texture;
 	}
 
 	private void Start()
@@ -107,15 +107,15 @@ public class ShowPixels : MonoBehaviour
 	/// </summary>
 	public IEnumerator Pixel()
 	{
-		float Pi = 0f;
-		while (Pi < this.maskedSprite.height)
+		float row = 0f;
+		while (row < this.maskedTexture.height)
 		{
 			// The last band stops at the top row when the height is not a multiple of jump.
-			this.colorPixel = this.originalSpriteTexture.GetPixels(0, (int)Pi, this.maskedSprite.width, Mathf.Min((int)this.jump, this.maskedSprite.height - (int)Pi));
-			this.maskedSprite.SetPixels(0, (int)Pi, this.maskedSprite.width, Mathf.Min((int)this.jump, this.maskedSprite.height - (int)Pi), this.colorPixel);
-			this.maskedSprite.Apply();
+			this.colorPixel = this.originalSpriteTexture.GetPixels(0, (int)row, this.maskedTexture.width, Mathf.Min((int)this.jump, this.maskedTexture.height - (int)row));
+			this.maskedTexture.SetPixels(0, (int)row, this.maskedTexture.width, Mathf.Min((int)this.jump, this.maskedTexture.height - (int)row), this.colorPixel);
+			this.maskedTexture.Apply();
 			yield return null;
-			Pi += this.jump;
+			row += this.jump;
 		}
 		base.StopCoroutine(this.Pixel());
 		yield break;
@@ -126,20 +126,20 @@ public class ShowPixels : MonoBehaviour
 	/// </summary>
 	public IEnumerator PixelrReverse()
 	{
-		float j = this.maskedSprite.height;
+		float j = this.maskedTexture.height;
 		while (j > 0f)
 		{
 			// The band is the jump rows below j, down to row 0.
 			for (int i = (int)j - 1; i >= 0 && i >= j - this.jump; i--)
 			{
-				this.colorPixel = this.originalSpriteTexture.GetPixels(0, i, this.maskedSprite.width, 1);
+				this.colorPixel = this.originalSpriteTexture.GetPixels(0, i, this.maskedTexture.width, 1);
 				for (int k = 0; k < this.colorPixel.Length; k++)
 				{
 					this.colorPixel[k].a = 0f;
 				}
-				this.maskedSprite.SetPixels(0, i, this.maskedSprite.width, 1, this.colorPixel);
+				this.maskedTexture.SetPixels(0, i, this.maskedTexture.width, 1, this.colorPixel);
 			}
-			this.maskedSprite.Apply();
+			this.maskedTexture.Apply();
 			yield return null;
 			j -= this.jump;
 		}
@@ -151,18 +151,18 @@ public class ShowPixels : MonoBehaviour
 	/// </summary>
 	public void PixelbyPixel()
 	{
-		if (this.i <= this.maskedSprite.height)
+		if (this.cursor <= this.maskedTexture.height)
 		{
-			for (int x = (int)this.i; x < this.jump + this.i; x++)
+			for (int x = (int)this.cursor; x < this.jump + this.cursor; x++)
 			{
-				if (x < this.maskedSprite.height)
+				if (x < this.maskedTexture.height)
 				{
-					this.colorPixel = this.originalSpriteTexture.GetPixels(0, x, this.maskedSprite.width, 1);
-					this.maskedSprite.SetPixels(0, x, this.maskedSprite.width, 1, this.colorPixel);
+					this.colorPixel = this.originalSpriteTexture.GetPixels(0, x, this.maskedTexture.width, 1);
+					this.maskedTexture.SetPixels(0, x, this.maskedTexture.width, 1, this.colorPixel);
 				}
 			}
-			this.maskedSprite.Apply();
-			this.i += this.jump;
+			this.maskedTexture.Apply();
+			this.cursor += this.jump;
 		}
 	}
 
@@ -171,19 +171,19 @@ public class ShowPixels : MonoBehaviour
 	/// </summary>
 	public void PixelbyPixelReverse()
 	{
-		if (this.i > 5f)
+		if (this.cursor > 5f)
 		{
-			for (float j = this.i - 1f; j >= this.i - this.jump; j -= 1f)
+			for (float j = this.cursor - 1f; j >= this.cursor - this.jump; j -= 1f)
 			{
-				this.colorPixel = this.originalSpriteTexture.GetPixels(0, (int)j, this.maskedSprite.width, 1);
+				this.colorPixel = this.originalSpriteTexture.GetPixels(0, (int)j, this.maskedTexture.width, 1);
 				for (int y = 0; y < this.colorPixel.Length; y++)
 				{
 					this.colorPixel[y].a = 0f;
 				}
-				this.maskedSprite.SetPixels(0, (int)j, this.maskedSprite.width, 1, this.colorPixel);
+				this.maskedTexture.SetPixels(0, (int)j, this.maskedTexture.width, 1, this.colorPixel);
 			}
-			this.maskedSprite.Apply();
-			this.i -= this.jump;
+			this.maskedTexture.Apply();
+			this.cursor -= this.jump;
 		}
 	}
 }

@@ -95,12 +95,12 @@ public class ShowText : MonoBehaviour
         // Converts world position to screen position; the Rect flips y because GUI measures y from
         // the top.
         rectPosition = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-        Color check = bubbleStyle.customStyles[0].normal.textColor;
+        Color prevColor = bubbleStyle.customStyles[0].normal.textColor;
         bubbleStyle.customStyles[0].normal.textColor = new Color(0.5f,0f,0.5f);
         bubbleStyle.customStyles[0].fontSize = Mathf.FloorToInt(AppController.getMWidth(fontSize));
         // Draws the same label twice, first in purple 2.5 pixels higher, then in the base colour.
         GUI.Label(new Rect(rectPosition.x - AppController.getMWidth(xPosition), Screen.height - rectPosition.y -2.5f-AppController.getMHeight(ypositon), 0, 0), text, bubbleStyle.customStyles[0]);
-        bubbleStyle.customStyles[0].normal.textColor = check;
+        bubbleStyle.customStyles[0].normal.textColor = prevColor;
         bubbleStyle.customStyles[0].fontSize = Mathf.FloorToInt(AppController.getMWidth(fontSize));
         GUI.Label(new Rect(rectPosition.x - AppController.getMWidth(xPosition), Screen.height - rectPosition.y - AppController.getMHeight(ypositon), 0, 0), text, bubbleStyle.customStyles[0]);
     }

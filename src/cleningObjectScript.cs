@@ -29,17 +29,17 @@ public class cleningObjectScript : MonoBehaviour {
 	
 	float timeCount;
 	
-	public static bool isCleaning;
+	public static bool isCleaningDone;
 	
-	public static bool _isPaint;
+	public static bool isPaintDone;
 	
 	
 	// Use this for initialization
 	void Start () {
 
-		isCleaning = false;
+		isCleaningDone = false;
 
-		_isPaint = false;
+		isPaintDone = false;
 		objectsCleaned = 0;
 		objectsPainted = 0;
 		sprendrer = GetComponent<SpriteRenderer>();
@@ -77,7 +77,7 @@ public class cleningObjectScript : MonoBehaviour {
 					// spots of that kind are done.
 					if(objectsCleaned >= totalCleaeningObject && !isPaint)
 					{
-						isCleaning = true;
+						isCleaningDone = true;
 						
 						tick.SetActive(true);
 						
@@ -86,7 +86,7 @@ public class cleningObjectScript : MonoBehaviour {
 						if(objectsPainted >= totalCleaeningObject && isPaint)
 					{
 						tick.SetActive(true);
-						_isPaint = true;
+						isPaintDone = true;
 					}
 					
 						isDone = true;

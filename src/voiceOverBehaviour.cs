@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class voiceOverBehaviour : MonoBehaviour {
 
-	GameObject voiceOver;
-	AudioSource voiceover,audio;
+	GameObject musicObject;
+	AudioSource music,voice;
 	public bool isMainMenu;
 	// Use this for initialization
 	void Awake () {
@@ -18,27 +18,27 @@ public class voiceOverBehaviour : MonoBehaviour {
 	void Start()
 	{
 
-		audio = GetComponent<AudioSource>();
+		voice = GetComponent<AudioSource>();
 
 		if(!isMainMenu)
 		{
-			voiceOver = GameObject.Find("GamePlayM");
-			voiceover = voiceOver.GetComponent<AudioSource>();
+			musicObject = GameObject.Find("GamePlayM");
+			music = musicObject.GetComponent<AudioSource>();
 
 			if(AppController.isMusic){
-				voiceover.volume = 0.4f;
+				music.volume = 0.4f;
 				
-				audio.Play();
+				voice.Play();
 			}
 		}
 		else
 		{
-			voiceOver = GameObject.Find ("soundOn");
-			voiceover = voiceOver.GetComponent<AudioSource> ();
+			musicObject = GameObject.Find ("soundOn");
+			music = musicObject.GetComponent<AudioSource> ();
 
 			if (AppController.isMusic) {
-			voiceover.volume = 0.5f;
-			audio.Play();
+			music.volume = 0.5f;
+			voice.Play();
 			}
 		}
 
@@ -52,15 +52,15 @@ public class voiceOverBehaviour : MonoBehaviour {
 
 			// When the voice-over ends, music returns to full volume and this object turns itself
 			// off, so Update stops.
-			if(!audio.isPlaying)
+			if(!voice.isPlaying)
 			{
-				voiceover.volume = 1f;
+				music.volume = 1f;
 				gameObject.SetActive(false);
 			}
 			// Sets the volume to 0.5 on every frame while the voice-over plays, replacing the 0.4
 			// set in Start.
-			if(audio.isPlaying)
-				voiceover.volume = .5f;
+			if(voice.isPlaying)
+				music.volume = .5f;
 
 		}
 	}

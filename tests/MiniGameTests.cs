@@ -351,7 +351,7 @@ public class RepairOvenTests
         Assert.True(cleaningDone() && cleaner.transform.GetChild(0).gameObject.activeSelf);
         Wipe(Child("paint"), Child("spot", 2));
         Wipe(Child("paint"), Child("spot", 3));
-        Assert.True(cleningObjectScript._isPaint);
+        Assert.True(cleningObjectScript.isPaintDone);
 
         var bulb = Child("bulb");
         Scene.Drag(bulb, At(Child("socket")));
@@ -382,5 +382,5 @@ public class RepairOvenTests
         Assert.False(broken.activeSelf);
     }
 
-    static bool cleaningDone() => cleningObjectScript.isCleaning;
+    static bool cleaningDone() => cleningObjectScript.isCleaningDone;
 }
