@@ -12,7 +12,7 @@ public class DragCleaner : MonoBehaviour {
 	private Vector2 offset;
 	
 	
-	public static bool isClkeanerSelected = false;
+	public static bool isCleanerSelected = false;
 	
 	public bool isPaint;
 	
@@ -35,7 +35,7 @@ public class DragCleaner : MonoBehaviour {
 	
 	void Start () {
 		
-		isClkeanerSelected= false;
+		isCleanerSelected= false;
 		isPaintSelected = false;
 		initialPosition = transform.position;
 		initialSize = transform.localScale;
@@ -70,7 +70,7 @@ public class DragCleaner : MonoBehaviour {
 					if(isPaint)
 						isPaintSelected = true;
 					else
-						isClkeanerSelected = true;
+						isCleanerSelected = true;
 			}
 			
 			if(detected)
@@ -87,7 +87,7 @@ public class DragCleaner : MonoBehaviour {
 						if(isPaint)
 							isPaintSelected = false;
 						else
-							isClkeanerSelected = false;
+							isCleanerSelected = false;
 					}
 			}
 			

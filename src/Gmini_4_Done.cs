@@ -20,7 +20,7 @@ public class Gmini_4_Done : MonoBehaviour {
 		{
 			isdone = true;
 			// Walks six parents up, so it relies on this exact hierarchy depth.
-			GameObject baseObj = (((transform.parent).parent).parent).parent.parent.parent.gameObject;
+			GameObject baseObj = transform.parent.parent.parent.parent.parent.parent.gameObject;
 			myscript= baseObj.GetComponent<createMiniClipOnEnableOven>();
 			
 			

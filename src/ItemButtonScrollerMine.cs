@@ -338,7 +338,7 @@ public class ItemButtonScrollerMine : MonoBehaviour
 	//other functions
 	int TouchToRowIndex(Vector2 touchPos)
 	{
-		int row = -1,col = -1;;
+		int row = -1,col = -1;
 		// Screen y starts at the bottom and GUI y at the top, so y is flipped before the scroll
 		// and window offsets are added.
 		float y=Screen.height-touchPos.y;

@@ -63,7 +63,7 @@ public static int    fixedBoneCount=0;
             initialPlaceObj.SetActive(false);
             sprend.enabled = true;
             // While dragging, the placeholder is hidden and the bone and its target are shown.
-            spOtherRendrer.enabled = true; ;
+            spOtherRendrer.enabled = true;
            
         }
 

@@ -122,12 +122,12 @@ public class cakeDraging : MonoBehaviour {
 		if(detected){
 			foreach(Collider2D collider in colldr){
 				
-				GameObject tmpObj;
-				tmpObj = collider.gameObject;
-				if(tmpObj.tag==tagMovement &&
-				   tmpObj.GetComponent<Collider2D>().OverlapPoint(Utility.getPositionVector2())){
+				GameObject detectedGobj;
+				detectedGobj = collider.gameObject;
+				if(detectedGobj.tag==tagMovement &&
+				   detectedGobj.GetComponent<Collider2D>().OverlapPoint(Utility.getPositionVector2())){
 					int ok=-1;
-					TilesScript scriptt=tmpObj.GetComponent<TilesScript>();
+					TilesScript tileScript=detectedGobj.GetComponent<TilesScript>();
 					// Cleared per tile, so a later tile that fails leaves no stale table from an
 					// earlier one.
 					table=null;
@@ -135,7 +135,7 @@ public class cakeDraging : MonoBehaviour {
 					// The loop variable hides the field, so this.table is needed to set the field.
 					foreach(GameObject table in ArrayInterChnging.GTables){
 						Vector2 tableInfo=new Vector2(table.GetComponent<ItemMovement>().itemInformation.x,table.GetComponent<ItemMovement>().itemInformation.y);
-						if(tableInfo==scriptt._tileInformation && table.GetComponent<ItemMovement>().isTableMiniGame==false){
+						if(tableInfo==tileScript._tileInformation && table.GetComponent<ItemMovement>().isTableMiniGame==false){
 							ok=1;
 							this.table=table;
 							foreach(GameObject cake in ArrayInterChnging.GCakes){
@@ -159,7 +159,7 @@ public class cakeDraging : MonoBehaviour {
 						}
 					}
 					if(ok==1){
-						NewPositon=new Vector2(scriptt._tileInformation.x,scriptt._tileInformation.y);
+						NewPositon=new Vector2(tileScript._tileInformation.x,tileScript._tileInformation.y);
 					}else{
 						NewPositon=new Vector2(-1,-1);
 					}

@@ -97,7 +97,7 @@ public class cleningObjectScript : MonoBehaviour {
 		{
 			// Child 0 highlights the spot while the matching tool is held and the spot is
 			// unfinished.
-			if(( DragCleaner.isClkeanerSelected && !isDone && !isPaint) || (DragCleaner.isPaintSelected && !isDone && isPaint) )
+			if(( DragCleaner.isCleanerSelected && !isDone && !isPaint) || (DragCleaner.isPaintSelected && !isDone && isPaint) )
 			{
 				transform.GetChild(0).gameObject.SetActive(true);
 				

@@ -8,14 +8,14 @@ public class gminiDone : MonoBehaviour {
 	// Use this for initialization
 	static AudioSource adSource;
 	static GameObject _particles;
-	static ListnerCakeCook listnerScricpt;
+	static ListnerCakeCook listenerScript;
 	static GameObject gobj;
 	static Animator anim;
 	void Start () {
 		_particles = particles;
 		adSource=GetComponent<AudioSource>();
 		gobj = this.gameObject ;
-		listnerScricpt=transform.parent.GetComponent<ListnerCakeCook>();
+		listenerScript=transform.parent.GetComponent<ListnerCakeCook>();
 		anim = GetComponent<Animator>();
 	}
 
@@ -37,7 +37,7 @@ public class gminiDone : MonoBehaviour {
 
 	void AnimEnd(){
 		// Advances the cake to the next of five states, wrapping 4 back to 0.
-		listnerScricpt.setState((ListnerCakeCook.cakeState)(((int)listnerScricpt.ckState+1)%5),true);
+		listenerScript.setState((ListnerCakeCook.cakeState)(((int)listenerScript.ckState+1)%5),true);
 		AppController.isMiniGame=false;
 		Destroy (gobj);
 	}

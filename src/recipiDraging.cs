@@ -11,7 +11,7 @@ public class recipiDraging : MonoBehaviour {
 		private Vector3 initialPosition;
 		private float animTime;
 		private Vector3 initialScale;
-		private int InitialSoritngOrder;
+		private int initialSortingOrder;
 	
 		public float x = 1f,y = 1f;
 	
@@ -30,7 +30,7 @@ public class recipiDraging : MonoBehaviour {
 	
 	void Awake () {
 		
-		InitialSoritngOrder = GetComponent<Renderer>().sortingOrder;
+		initialSortingOrder = GetComponent<Renderer>().sortingOrder;
 		
 		sprend = GetComponent<SpriteRenderer>();
 		
@@ -94,7 +94,7 @@ public class recipiDraging : MonoBehaviour {
 						if(bowlItem.checkIsItemRequired(itemNumber))
 						{
 							detected = false;
-							GetComponent<Renderer>().sortingOrder =InitialSoritngOrder;
+							GetComponent<Renderer>().sortingOrder =initialSortingOrder;
 							if(itemNumber == 5 || itemNumber == 6)
 							{
 								// Items 5 and 6 play the pour on flourOrMilk and hide their own
@@ -128,7 +128,7 @@ public class recipiDraging : MonoBehaviour {
 				
 				if(Utility.getTouched_Phase2D(0) == TouchPhase.Ended || Utility.getTouched_Phase2D(0) == TouchPhase.Canceled)
 				{
-						GetComponent<Renderer>().sortingOrder =InitialSoritngOrder;
+						GetComponent<Renderer>().sortingOrder =initialSortingOrder;
 					detected = false;
 					transform.localScale = initialScale;
 				}
@@ -143,7 +143,7 @@ public class recipiDraging : MonoBehaviour {
 				if(animTime >1)
 				{
 					
-					GetComponent<Renderer>().sortingOrder =InitialSoritngOrder;
+					GetComponent<Renderer>().sortingOrder =initialSortingOrder;
 					if(itemNumber !=5 && itemNumber != 6)
 					{
 						sprend.enabled = false;

@@ -40,7 +40,7 @@ public class screw : MonoBehaviour {
 		
 		anim = GetComponent<Animator>();
 		
-		ScrewCount = -0;
+		ScrewCount = 0;
 		
 		 curentCollided = null;
 	}
